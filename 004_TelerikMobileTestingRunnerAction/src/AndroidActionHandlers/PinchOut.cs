@@ -1,0 +1,33 @@
+using Telerik.MobileTesting.Data.ObjectModel;
+using Telerik.MobileTesting.Framework;
+
+namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
+{
+    /// <summary>
+    /// Pinches outward around point X, Y by the given distance, split into the given number of
+    /// steps.
+    /// </summary>
+    internal class PinchOut : ActionHandler<AndroidDevice>
+    {
+        public override bool CanHandleAction(string action)
+        {
+            return action == "PinchOut";
+        }
+
+        public override bool CanHandlePlatform(Data.StepPlatform platform)
+        {
+            return platform == Data.StepPlatform.Android;
+        }
+
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        {
+            // All four values are required integers; int.Parse throws on anything else.
+            device.Android.PinchOut(
+                this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
+                new TapPoint(int.Parse(actionDesciptor["X"]), int.Parse(actionDesciptor["Y"])),
+                int.Parse(actionDesciptor["distance"]),
+                int.Parse(actionDesciptor["steps"])
+            );
+        }
+    }
+}

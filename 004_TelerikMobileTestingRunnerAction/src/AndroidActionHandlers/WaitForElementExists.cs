@@ -1,0 +1,33 @@
+using System; 
+using Telerik.MobileTesting.Data.ObjectModel;
+using Telerik.MobileTesting.Framework;
+
+namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
+{
+    /// <summary>
+    /// Waits until the matched element's existence equals the recorded flag, polling at the given
+    /// interval up to the timeout.
+    /// </summary>
+    internal class WaitForElementExists : ActionHandler<AndroidDevice>
+    {
+        public override bool CanHandleAction(string action)
+        {
+            return action == "Wait for element exists";
+        }
+
+        public override bool CanHandlePlatform(Data.StepPlatform platform)
+        {
+            return platform == Data.StepPlatform.Android;
+        }
+
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        {
+            // Missing flag, interval or timeout values become false or 0 through Convert rather
+            // than throwing.
+            device.Android.WaitForElementExists(this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
+                                                    Convert.ToBoolean(actionDesciptor["exists"]),
+                                                    Convert.ToInt32(actionDesciptor["interval"]),
+                                                    Convert.ToInt32(actionDesciptor["timeout"]));
+        }
+    }
+}

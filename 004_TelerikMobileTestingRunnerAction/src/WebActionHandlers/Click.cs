@@ -1,0 +1,43 @@
+using System;
+using System.Linq;
+using Telerik.MobileTesting.Data;
+using Telerik.MobileTesting.Data.ActionDescriptors;
+using Telerik.MobileTesting.Data.ObjectModel;
+using Telerik.MobileTesting.Framework;
+
+namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
+{
+    /// <summary>
+    /// Clicks the element found by the step's find clauses, or taps it when the step asks for that
+    /// and the device supports it.
+    /// </summary>
+    class Click : ActionHandler<WebDevice>
+    {
+        public override bool CanHandleAction(string action)
+        {
+            return action == "Click";
+        }
+
+        public override bool CanHandlePlatform(StepPlatform platform)
+        {
+            return platform == StepPlatform.Web;
+        }
+
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        {
+            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+
+            // The key check comes before the indexer so a step without "replace with Tap" falls
+            // back to a click.
+            if (device.SupportsGestures && actionDesciptor.Keys.Contains("replace with Tap") && Convert.ToBoolean(actionDesciptor["replace with Tap"]))
+            {
+                // One tap at 50, 50, the same arguments Tap uses for its Center case.
+                device.Web.Tap(wQ, 1, 50, 50);
+            }
+            else
+            {                
+                device.Web.Click(wQ);
+            }
+        }
+    }
+}

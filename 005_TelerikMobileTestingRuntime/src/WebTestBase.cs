@@ -1,0 +1,12 @@
+namespace Telerik.MobileTesting.Runtime
+{
+    using Framework;
+
+    public abstract class WebTestBase : MobileTestBase
+    {
+        public WebDevice ActiveDevice
+        {
+            get { return this.Context.Device as WebDevice; }
+        }
+    }
+}
