@@ -1,0 +1,9 @@
+namespace Telerik.MobileTesting.Data.ExecutionResults
+{
+    public enum StatusType
+    {
+        Passed,
+        Failed,
+        Skipped
+    }
+}

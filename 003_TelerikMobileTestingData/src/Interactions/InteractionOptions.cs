@@ -1,0 +1,9 @@
+namespace Telerik.MobileTesting.Data.Interactions
+{
+    public enum InteractionOptions
+    {
+        Yes,
+        No,
+        Cancel
+    }
+}

@@ -1,0 +1,9 @@
+namespace Telerik.MobileTesting.Data.ObjectModel
+{
+    public enum ProjectCodeLanguage
+    {
+        None,
+        CSharp,
+        VisualBasic
+    }
+}

@@ -1,0 +1,9 @@
+namespace Telerik.MobileTesting.Data.ObjectModel
+{
+    public enum StepType
+    {
+        Action,
+        Verification,
+        Wait
+    }
+}

@@ -1,0 +1,11 @@
+namespace Telerik.MobileTesting.Data.ObjectModel
+{
+    public enum TestType
+    {
+        Android,
+        IOS,
+        Web,
+        HybridAndroid,
+        HybridIOS
+    }
+}

@@ -1,0 +1,7 @@
+namespace Telerik.MobileTesting.Data.Providers
+{
+    public enum Provider
+    {
+        FileSystem
+    }
+}
