@@ -81,7 +81,7 @@ namespace Telerik.MobileTesting.Compiler
 
             CodeDomProvider provider;
             
-            if (cOptions.CompilerType == CompilerType.CSharpCompiler)
+            if (cOptions.CompilerType == CompilerType.CSharp)
             {
                 provider = new CSharpCodeProvider(providerOptions);
             }
