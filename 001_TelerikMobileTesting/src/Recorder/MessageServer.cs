@@ -70,13 +70,14 @@ namespace Telerik.MobileTesting.Recorder
         }
 
         /// <summary>
-        /// Resolved next to the running executable, not the working directory.
+        /// Resolved next to the running program's own assemblies, not the working directory (under
+        /// Mono the process's main module is the mono binary).
         /// </summary>
         private string MessageServerPath
         {
             get
             {
-                var executingPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+                var executingPath = AppDomain.CurrentDomain.BaseDirectory;
                 return Path.Combine(executingPath, "MessageServer");
             }
         }
@@ -109,7 +110,7 @@ namespace Telerik.MobileTesting.Recorder
                 nodePath = Path.Combine(this.MessageServerPath, "node.exe");
             }
 
-            string scriptPath = Path.Combine(this.MessageServerPath, @"node_modules\server\server.js");
+            string scriptPath = Path.Combine(this.MessageServerPath, "node_modules", "server", "server.js");
             // Checked before the process is created, so a missing install leaves no process
             // behind.
             if (!File.Exists(scriptPath))

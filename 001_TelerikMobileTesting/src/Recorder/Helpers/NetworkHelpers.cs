@@ -54,8 +54,8 @@ namespace Telerik.MobileTesting.Recorder.Helpers
                     {
                         client = new TcpClient();
                         var result = client.ConnectAsync(ip, port);
-                        // A try counts only if ConnectAsync finishes before the 5 s delay does.
-                        if (await Task.WhenAny(result, Task.Delay(5000)) == result && result.IsCompleted)
+                        // A try counts only if ConnectAsync connects before the 5 s delay ends.
+                        if (await Task.WhenAny(result, Task.Delay(5000)) == result && result.Status == TaskStatus.RanToCompletion)
                         {
                             return true;
                         }
