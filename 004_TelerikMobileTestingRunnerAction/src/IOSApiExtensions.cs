@@ -46,6 +46,19 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors
             iosApi.Agent.ExecuteApiCommand<PressKeyParams, EmptyParams>(iosApi.DeviceId, cmd);
         }
 
+        private class PressKeyParams
+        {
+            public PressKeyParams()
+            {
+            }
+
+            [JsonProperty("query")]
+            public IOSQuery[] Query { get; set; }
+
+            [JsonProperty("keyType")]
+            public IOSKeyType KeyType { get; set; }
+        }
+
         /// <summary>
         /// The JsonProperty names set the lowercase wire field names whatever the C# property names
         /// are.

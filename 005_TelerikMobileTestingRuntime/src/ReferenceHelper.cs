@@ -78,7 +78,7 @@ namespace Telerik.MobileTesting.Runtime
         public static CompileOptions GetCompileOptions(Project project)
         {
             // Any language other than CSharp compiles as VisualBasic.
-            var compileLanguage = project.Settings.CodeLanguage == ProjectCodeLanguage.CSharp ? CompilerType.CSharp : CompilerType.VisualBasic;
+            var compileLanguage = project.Settings.CodeLanguage == ProjectCodeLanguage.CSharp ? CompilerType.CSharp : CompilerType.VB;
             // For example, project "Demo" at C:\p with BinFolder "bin" gives C:\p\bin\Demo.dll.
             string binPath = Path.Combine(project.Path, project.Settings.BinFolder, project.Name + ".dll");
 

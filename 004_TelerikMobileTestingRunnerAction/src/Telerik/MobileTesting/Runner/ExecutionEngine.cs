@@ -125,14 +125,12 @@ namespace Telerik.MobileTesting.Runner
         {
             TestResult result = null;
 
-            switch (test.TestType)
+            switch (test.GetBaseTestType())
             {
-                case TestType.iOSDevice:
-                case TestType.iOSEmulator:
+                case TestType.IOS:
                     result = ExecuteTest(context.Device as IOSDevice, test, new ActionExecutor<IOSDevice>());
                     break;
-                case TestType.AndroidDevice:
-                case TestType.AndroidEmulator:
+                case TestType.Android:
                     result = ExecuteTest(context.Device as AndroidDevice, test, new ActionExecutor<AndroidDevice>());
                     break;
                 case TestType.Web:
@@ -382,7 +380,7 @@ namespace Telerik.MobileTesting.Runner
         {
             var step = new Step();
 
-            if (test.TestType == TestType.iOSDevice || test.TestType == TestType.iOSEmulator)
+            if (test.GetBaseTestType() == TestType.IOS)
             {
                 var action = new ActionDescriptor();
 
@@ -397,7 +395,7 @@ namespace Telerik.MobileTesting.Runner
                 step.Platform = StepPlatform.IOS;
                 step.Id = Guid.NewGuid();
             }
-            else if (test.TestType == TestType.AndroidDevice || test.TestType == TestType.AndroidEmulator)
+            else if (test.GetBaseTestType() == TestType.Android)
             {
                 var action = new ActionDescriptor();
 
@@ -417,7 +415,7 @@ namespace Telerik.MobileTesting.Runner
 
                 step.AddAction(action);
                 step.DisplayName = string.Format("{0} '{1}'", "Navigate to", test.AppIdentifier);
-                step.Platform = StepPlatform.Common;
+                step.Platform = StepPlatform.Web;
             }
 
             return step;
@@ -459,7 +457,7 @@ namespace Telerik.MobileTesting.Runner
         private Step CreateCloseStep(Test test)
         {
             var step = new Step();
-            if (test.TestType == TestType.iOSDevice || test.TestType == TestType.iOSEmulator)
+            if (test.GetBaseTestType() == TestType.IOS)
             {
                 var action = new ActionDescriptor();
 
@@ -471,7 +469,7 @@ namespace Telerik.MobileTesting.Runner
                 step.Platform = StepPlatform.IOS;
                 step.Id = Guid.NewGuid();
             }
-            else if (test.TestType == TestType.AndroidDevice || test.TestType == TestType.AndroidEmulator)
+            else if (test.GetBaseTestType() == TestType.Android)
             {
                 var action = new ActionDescriptor();
 

@@ -1,0 +1,12 @@
+namespace Telerik.MobileTesting.Runner
+{
+    /// <summary>
+    /// The kind of a message the engine reports through its LogMessage event.
+    /// </summary>
+    public enum LogEntryType
+    {
+        Info,
+        Warning,
+        Error
+    }
+}

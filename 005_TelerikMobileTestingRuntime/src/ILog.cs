@@ -1,0 +1,10 @@
+namespace Telerik.MobileTesting.Runtime
+{
+    /// <summary>
+    /// Where test code writes its messages during a run.
+    /// </summary>
+    public interface ILog
+    {
+        void WriteLine(string message);
+    }
+}

@@ -1,0 +1,12 @@
+namespace Telerik.MobileTesting.Runtime
+{
+    using Framework;
+
+    /// <summary>
+    /// What test code sees of the current run.
+    /// </summary>
+    public interface IRunContext
+    {
+        Device Device { get; }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the device API library (Telerik.MobileTesting.Framework); not the real one.
+namespace Telerik.MobileTesting.Framework
+{
+    public enum AndroidKeyCode
+    {
+        Back,
+        Home,
+        Menu,
+        Enter
+    }
+}

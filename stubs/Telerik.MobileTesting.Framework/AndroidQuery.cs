@@ -1,0 +1,7 @@
+// Stand-in for the device API library (Telerik.MobileTesting.Framework); not the real one.
+namespace Telerik.MobileTesting.Framework
+{
+    public class AndroidQuery : Query
+    {
+    }
+}
