@@ -55,7 +55,8 @@ namespace Telerik.MobileTesting.Framework
             {
                 this.client.ReceiveTimeout = timeout > 0 ? timeout : 30000;
                 this.writer.WriteLine(message.ToString(Formatting.None));
-                var answer = JObject.Parse(this.reader.ReadLine() ?? "{\"error\":\"The message server closed the connection.\"}");
+                var line = this.reader.ReadLine() ?? "{\"error\":\"The message server closed the connection.\"}";
+                var answer = JsonConvert.DeserializeObject<JObject>(line, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
                 if (answer["error"] != null)
                 {
                     throw new Exception((string)answer["error"]);
