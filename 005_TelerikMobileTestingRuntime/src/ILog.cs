@@ -5,6 +5,6 @@ namespace Telerik.MobileTesting.Runtime
     /// </summary>
     public interface ILog
     {
-        void WriteLine(string message);
+        void LogInfo(string message);
     }
 }

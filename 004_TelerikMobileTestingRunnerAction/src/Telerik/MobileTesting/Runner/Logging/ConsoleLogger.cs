@@ -6,7 +6,7 @@ namespace Telerik.MobileTesting.Runner.Logging
     /// Writes to the console, coloring errors dark red and warnings yellow. Each method restores
     /// the previous foreground color afterwards.
     /// </summary>
-    public class ConsoleLogger : ILogger
+    public class ConsoleLogger : ILogger, Runtime.ILog
     {
         const ConsoleColor RED = ConsoleColor.DarkRed;
         const ConsoleColor YELLOW = ConsoleColor.Yellow;

@@ -1,0 +1,5 @@
+{
+  "CodeLanguage": "None",
+  "BinFolder": "bin",
+  "References": []
+}
