@@ -169,6 +169,9 @@ namespace Telerik.MobileTesting.Tests
                 "Verify property value|user|property=text;value=hello;compareType=Equal",
                 "Verify property value|switch|property=checked;value=true;compareType=Equal",
                 "Wait for property value|slider|property=value;value=5;compareType=Equal;interval=10;timeout=1000",
+                "Wait for property value|title|property=text;value=Bye;compareType=NotContains;interval=10;timeout=1000",
+                "Wait for property value|title|property=text;value=^wel;compareType=Like;interval=10;timeout=1000",
+                "Verify property value|title|property=text;value=^wel;compareType=Like",
             }.Concat(SharedGestures).ToArray());
 
             var result = new ExecutionEngine().Execute(this.Context(new AndroidDevice(this.fixture.Agent, this.fixture.DeviceId), test));
@@ -207,6 +210,9 @@ namespace Telerik.MobileTesting.Tests
                 "Verify property value|grid|property=selectedItem;value=3;compareType=Equal",
                 "Verify property value|picker|property=selectedRow;value=4;compareType=Equal",
                 "Wait for property value|slider|property=value;value=3;compareType=Equal;interval=10;timeout=1000",
+                "Wait for property value|title|property=text;value=Wel;compareType=StartWith;interval=10;timeout=1000",
+                "Wait for property value|title|property=text;value=come$;compareType=RegEx;interval=10;timeout=1000",
+                "Verify property value|title|property=text;value=COME$;compareType=RegEx",
             }.Concat(SharedGestures).ToArray());
 
             var result = new ExecutionEngine().Execute(this.Context(new IOSDevice(this.fixture.Agent, this.fixture.DeviceId), test));
