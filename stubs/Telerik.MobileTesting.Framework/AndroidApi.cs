@@ -8,10 +8,19 @@ namespace Telerik.MobileTesting.Framework
         {
         }
 
-        public void PressHardwareKey(AndroidKeyCode key) { this.Send("pressHardwareKey", new { key = key.ToString() }); }
+        public void PressHardwareKey(AndroidKeyCode key)
+        {
+            this.Send("pressHardwareKey", new { key = key.ToString() });
+        }
 
-        public void SelectRow(AndroidQuery[] query, int row, int? group) { this.Send("selectRow", new { query, row, group }); }
+        public void SelectRow(AndroidQuery[] query, int row, int? group)
+        {
+            this.Send("selectRow", new { query, row, group });
+        }
 
-        public void Zoom(AndroidQuery[] query, AndroidZoom zoom) { this.Send("zoom", new { query, zoom = zoom.ToString() }); }
+        public void Zoom(AndroidQuery[] query, AndroidZoom zoom)
+        {
+            this.Send("zoom", new { query, zoom = zoom.ToString() });
+        }
     }
 }

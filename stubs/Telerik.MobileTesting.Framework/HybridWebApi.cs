@@ -12,32 +12,74 @@ namespace Telerik.MobileTesting.Framework
         {
         }
 
-        public void Click(TQuery[] query, WebQuery[] webQuery) { this.Send("click", new { query, webQuery }); }
+        public void Click(TQuery[] query, WebQuery[] webQuery)
+        {
+            this.Send("click", new { query, webQuery });
+        }
 
-        public void Tap(TQuery[] query, WebQuery[] webQuery, int count, int x, int y) { this.Send("tap", new { query, webQuery, count, x, y }); }
+        public void Tap(TQuery[] query, WebQuery[] webQuery, int count, int x, int y)
+        {
+            this.Send("tap", new { query, webQuery, count, x, y });
+        }
 
-        public void TapAtLocation(TQuery[] query, WebQuery[] webQuery, int x, int y, int count) { this.Send("tapAtLocation", new { query, webQuery, x, y, count }); }
+        public void TapAtLocation(TQuery[] query, WebQuery[] webQuery, int x, int y, int count)
+        {
+            this.Send("tapAtLocation", new { query, webQuery, x, y, count });
+        }
 
-        public void TapCenterLeft(TQuery[] query, WebQuery[] webQuery) { this.Send("tapCenterLeft", new { query, webQuery }); }
+        public void TapCenterLeft(TQuery[] query, WebQuery[] webQuery)
+        {
+            this.Send("tapCenterLeft", new { query, webQuery });
+        }
 
-        public void TapCenterRight(TQuery[] query, WebQuery[] webQuery) { this.Send("tapCenterRight", new { query, webQuery }); }
+        public void TapCenterRight(TQuery[] query, WebQuery[] webQuery)
+        {
+            this.Send("tapCenterRight", new { query, webQuery });
+        }
 
-        public void TapAndHold(TQuery[] query, WebQuery[] webQuery) { this.Send("tapAndHold", new { query, webQuery }); }
+        public void TapAndHold(TQuery[] query, WebQuery[] webQuery)
+        {
+            this.Send("tapAndHold", new { query, webQuery });
+        }
 
-        public void ScrollToElement(TQuery[] query, WebQuery[] webQuery) { this.Send("scrollToElement", new { query, webQuery }); }
+        public void ScrollToElement(TQuery[] query, WebQuery[] webQuery)
+        {
+            this.Send("scrollToElement", new { query, webQuery });
+        }
 
-        public void SetValue(TQuery[] query, WebQuery[] webQuery, string value) { this.Send("setValue", new { query, webQuery, value }); }
+        public void SetValue(TQuery[] query, WebQuery[] webQuery, string value)
+        {
+            this.Send("setValue", new { query, webQuery, value });
+        }
 
-        public void SetChecked(TQuery[] query, WebQuery[] webQuery, bool value) { this.Send("setChecked", new { query, webQuery, value }); }
+        public void SetChecked(TQuery[] query, WebQuery[] webQuery, bool value)
+        {
+            this.Send("setChecked", new { query, webQuery, value });
+        }
 
-        public void SetSelectedValue(TQuery[] query, WebQuery[] webQuery, string[] values) { this.Send("setSelectedValue", new { query, webQuery, values }); }
+        public void SetSelectedValue(TQuery[] query, WebQuery[] webQuery, string[] values)
+        {
+            this.Send("setSelectedValue", new { query, webQuery, values });
+        }
 
-        public string GetAttribute(TQuery[] query, WebQuery[] webQuery, string name) { return this.Send<string>("getAttribute", new { query, webQuery, name }); }
+        public string GetAttribute(TQuery[] query, WebQuery[] webQuery, string name)
+        {
+            return this.Send<string>("getAttribute", new { query, webQuery, name });
+        }
 
-        public string GetValue(TQuery[] query, WebQuery[] webQuery) { return this.Send<string>("getValue", new { query, webQuery }); }
+        public string GetValue(TQuery[] query, WebQuery[] webQuery)
+        {
+            return this.Send<string>("getValue", new { query, webQuery });
+        }
 
-        public string GetTextContent(TQuery[] query, WebQuery[] webQuery) { return this.Send<string>("getTextContent", new { query, webQuery }); }
+        public string GetTextContent(TQuery[] query, WebQuery[] webQuery)
+        {
+            return this.Send<string>("getTextContent", new { query, webQuery });
+        }
 
-        public bool GetChecked(TQuery[] query, WebQuery[] webQuery) { return this.Send<bool>("getChecked", new { query, webQuery }); }
+        public bool GetChecked(TQuery[] query, WebQuery[] webQuery)
+        {
+            return this.Send<bool>("getChecked", new { query, webQuery });
+        }
     }
 }

@@ -51,7 +51,6 @@ namespace Telerik.MobileTesting.Data.ObjectModel
             set
             {
                 this.parameters[key] = value;
-                this.OnPropertyChanged(key);
             }
         }
     }

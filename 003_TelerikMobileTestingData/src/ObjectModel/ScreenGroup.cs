@@ -14,7 +14,6 @@ namespace Telerik.MobileTesting.Data.ObjectModel
         public ScreenGroup(Test test, Guid screenId, string screenName)
         {
             this.elements = new List<Element>();
-            this.Test = test;
             this.ScreenId = screenId;
             this.ScreenName = screenName;
         }
@@ -38,8 +37,6 @@ namespace Telerik.MobileTesting.Data.ObjectModel
         public Guid ScreenId { get; private set; }
 
         public string ScreenName { get; private set; }
-
-        public Test Test { get; private set; }
 
         public void MergeElement(Element element)
         {

@@ -5,12 +5,12 @@ namespace Telerik.MobileTesting.Data.Reporting
     /// </summary>
     public class DataReportingService : IDataReportingService
     {
+        private readonly string name;
+
         public DataReportingService(string name)
         {
-            this.Name = name;
+            this.name = name;
         }
-
-        public string Name { get; private set; }
 
         public void ShutDown()
         {
