@@ -227,7 +227,9 @@ namespace Telerik.MobileTesting.Tests
             var test = this.BuildTest("Web", TestType.Web, StepPlatform.Web, "http://shop.example/", new[]
             {
                 "Click|buy|",
+                "Verify Attribute|buy|Attribute=lastAction;value=click;compareType=Equal",
                 "Click|buy|replace with Tap=true",
+                "Verify Attribute|buy|Attribute=lastAction;value=tap;compareType=Equal",
                 "Tap|buy|tapType=Center",
                 "Tap|buy|tapType=AtPorint;X=1;Y=1",
                 "Tap|buy|tapType=LeftCenter",
@@ -245,7 +247,7 @@ namespace Telerik.MobileTesting.Tests
                 "Wait||waitTime=10",
             });
 
-            var result = new ExecutionEngine().Execute(this.Context(new WebDevice(this.fixture.Agent, this.fixture.DeviceId, true), test));
+            var result = new ExecutionEngine().Execute(this.Context(new WebDevice(this.fixture.Agent, this.fixture.DeviceId), test));
 
             AssertAllPassed(result);
             Assert.Equal("Navigate to 'http://shop.example/'", Steps(result).First().Name);
