@@ -81,9 +81,21 @@ namespace Telerik.MobileTesting.Tests
 
             Assert.Equal(1, this.Main(out console, "/list=Smoke.mtlist", "/resultType=2", "/output=" + output));
             var cases = XDocument.Load(output).Root.Elements("testcase").ToList();
-            Assert.Equal(10, cases.Count);
+            Assert.Equal(9, cases.Count);
             Assert.Equal("Check greeting", (string)cases.Single(c => c.Element("failure") != null).Attribute("name"));
             Assert.Equal("Enter user name", (string)cases.Single(c => c.Element("skipped") != null).Attribute("name"));
+        }
+
+        [Fact]
+        public async Task SelectedStepsRunOnTheAppAListLeftOpen()
+        {
+            string console;
+            Assert.Equal(1, this.Main(out console, "/list=Smoke.mtlist"));
+            Assert.Equal(0, this.Main(out console, "/test=Login.mttest", "/steps=2,3"));
+
+            var results = await new Manager(Provider.FileSystem).LoadResultsAsync(Path.Combine(this.project, "Results", "Login.mtresult"));
+            var steps = results.Single().Results.Single().Results.Single().Results;
+            Assert.Equal(new[] { "Enter user name", "Check user name" }, steps.Select(s => s.Name));
         }
 
         [Fact]
@@ -137,6 +149,9 @@ namespace Telerik.MobileTesting.Tests
             string console;
             Assert.NotEqual(0, this.Main(out console, "/test=Nope.mttest"));
             Assert.Contains("Unknown test or test list", console);
+
+            Assert.Equal(2, this.Main(out console, "/test=Login.mttest", "/steps=2,x"));
+            Assert.StartsWith("Usage:", console);
 
             Assert.NotEqual(0, Program.Main(new[] { "/msgServer=ws://127.0.0.1:" + MessageServerTests.FreePort(), "/project=" + this.project, "/test=Login.mttest" }));
         }

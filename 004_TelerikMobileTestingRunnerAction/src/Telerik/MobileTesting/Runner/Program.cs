@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -22,16 +23,19 @@ namespace Telerik.MobileTesting.Runner
     /// </summary>
     internal static class Program
     {
-        private const string Usage = "Usage: Telerik.MobileTesting.Runner.exe /msgServer=ws://HOST:PORT /project=DIR (/test=FILE.mttest | /list=FILE.mtlist) [/deviceId=ID] [/runName=NAME] [/output=FILE] [/resultType=0|1|2]";
+        private const string Usage = "Usage: Telerik.MobileTesting.Runner.exe /msgServer=ws://HOST:PORT /project=DIR (/test=FILE.mttest [/steps=N,N...] | /list=FILE.mtlist) [/deviceId=ID] [/runName=NAME] [/output=FILE] [/resultType=0|1|2]";
 
         public static int Main(string[] args)
         {
             var options = args.Where(a => a.StartsWith("/") && a.Contains("="))
                 .ToDictionary(a => a.Substring(1, a.IndexOf('=') - 1), a => a.Substring(a.IndexOf('=') + 1), StringComparer.OrdinalIgnoreCase);
-            string server, projectPath, testPath, listPath;
+            string server, projectPath, testPath, listPath, steps;
+            int step;
             options.TryGetValue("test", out testPath);
             options.TryGetValue("list", out listPath);
-            if (!options.TryGetValue("msgServer", out server) || !options.TryGetValue("project", out projectPath) || (testPath == null) == (listPath == null))
+            options.TryGetValue("steps", out steps);
+            if (!options.TryGetValue("msgServer", out server) || !options.TryGetValue("project", out projectPath) || (testPath == null) == (listPath == null)
+                || (steps != null && (testPath == null || !steps.Split(',').All(s => int.TryParse(s, NumberStyles.None, CultureInfo.InvariantCulture, out step)))))
             {
                 Console.WriteLine(Usage);
                 return 2;
@@ -108,16 +112,20 @@ namespace Telerik.MobileTesting.Runner
             }
 
             string name = test != null ? test.Name : list.Name;
-            string output;
+            string output, resultType, steps;
+            options.TryGetValue("resultType", out resultType);
+            options.TryGetValue("steps", out steps);
+            bool junit = resultType == "1" || resultType == "2";
             if (!options.TryGetValue("output", out output))
             {
-                output = Path.Combine(project.Path, "Results", name + ".mtresult");
+                output = Path.Combine(project.Path, "Results", name + (junit ? ".xml" : ".mtresult"));
             }
 
             string runName;
             var context = new RunContext
             {
-                Type = test != null ? RunType.Manual : RunType.TestSuite,
+                Type = steps != null ? RunType.Step : test != null ? RunType.Manual : RunType.TestSuite,
+                SelectedSteps = steps != null ? steps.Split(',').Select(int.Parse).ToList() : null,
                 RunName = options.TryGetValue("runName", out runName) ? runName : name,
                 Device = CreateDevice(test != null ? test.TestType : list.GetTestsType(), agent, deviceId),
                 Test = test,
@@ -134,12 +142,10 @@ namespace Telerik.MobileTesting.Runner
             var agentResult = engine.Execute(context);
             agent.Dispose();
 
-            string resultType;
-            options.TryGetValue("resultType", out resultType);
             Directory.CreateDirectory(context.OutputDir);
             using (var writer = new StreamWriter(context.OutputFile))
             {
-                if (resultType == "1" || resultType == "2")
+                if (junit)
                 {
                     new XmlSerializer(typeof(testsuite)).Serialize(writer, ToJUnit(agentResult, resultType == "2"));
                 }
