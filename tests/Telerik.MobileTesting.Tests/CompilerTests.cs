@@ -25,7 +25,12 @@ namespace Telerik.MobileTesting.Tests
 
         private CompileOptions Options(string dllName, params string[] files)
         {
-            var options = new CompileOptions(CompilerType.CSharp) { ProjectPath = this.folder, OutputPath = Path.Combine(this.folder, "bin", dllName) };
+            return this.Options(CompilerType.CSharp, dllName, files);
+        }
+
+        private CompileOptions Options(CompilerType type, string dllName, params string[] files)
+        {
+            var options = new CompileOptions(type) { ProjectPath = this.folder, OutputPath = Path.Combine(this.folder, "bin", dllName) };
             options.AddSourceFiles(files);
             return options;
         }
@@ -87,6 +92,26 @@ namespace Telerik.MobileTesting.Tests
             string error = CompileService.Instance.CompileErrors.First().ToString();
             Assert.Contains("Broken.cs", error);
             Assert.Contains("line '3'", error);
+        }
+
+        [Fact]
+        public void VisualBasicCompilesThroughTheVbncStandIn()
+        {
+            string stub = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VisualBasic");
+            Environment.SetEnvironmentVariable("PATH", stub + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            string file = Path.Combine(this.folder, "Price.vb");
+            string method = "        Public Shared Function Times(a As Integer, b As Integer) As Integer\n            Return a * b\n        End Function\n    End Class";
+            File.WriteAllText(file, CodeGenService.Instance.GenerateVBGenericCodeClass("Store", "Price").Replace("    End Class", method));
+            var options = this.Options(CompilerType.VB, "Store.dll", file);
+
+            Assert.True(CompileService.Instance.Compile(options), string.Join("\n", CompileService.Instance.CompileErrors));
+            var type = Assembly.Load(File.ReadAllBytes(options.OutputPath)).GetType("Store.Price");
+            Assert.Equal(42, type.GetMethod("Times").Invoke(null, new object[] { 6, 7 }));
+
+            string broken = Path.Combine(this.folder, "Broken.vb");
+            File.WriteAllText(broken, "Namespace Store\n    Public Class Broken\n        Public Shared Function Value() As Integer\n            Return missing\n        End Function\n    End Class\nEnd Namespace\n");
+            Assert.False(CompileService.Instance.Compile(this.Options(CompilerType.VB, "Broken.dll", broken)));
+            Assert.Contains(CompileService.Instance.CompileErrors, e => e.ToString().Contains("Broken.vb") && e.ToString().Contains("line '4'"));
         }
 
         [Fact]
