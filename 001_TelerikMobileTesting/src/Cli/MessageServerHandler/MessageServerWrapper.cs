@@ -133,7 +133,9 @@ namespace Telerik.MobileTesting.Cli.MessageServerHandler
 
             // Blocks until the connect command exits. Exit code 0 is the only success.
             proc.WaitForExit();
-            return proc.ExitCode == 0;
+            bool connected = proc.ExitCode == 0;
+            proc.Dispose();
+            return connected;
         }
 
         #endregion

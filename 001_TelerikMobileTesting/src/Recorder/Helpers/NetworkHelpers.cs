@@ -57,6 +57,7 @@ namespace Telerik.MobileTesting.Recorder.Helpers
                         // A try counts only if ConnectAsync connects before the 5 s delay ends.
                         if (await Task.WhenAny(result, Task.Delay(5000)) == result && result.Status == TaskStatus.RanToCompletion)
                         {
+                            client.Close();
                             return true;
                         }
 
