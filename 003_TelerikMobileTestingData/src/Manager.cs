@@ -312,8 +312,7 @@ namespace Telerik.MobileTesting.Data
 		}
 
 		/// <summary>
-		/// Merges tests in enumeration order and stops at the first one whose merge reports true;
-		/// later tests are left unmerged in that call.
+		/// Merges every test in enumeration order; a test that already has a group is left as it is.
 		/// </summary>
 		public async Task RefreshElements()
 		{
@@ -322,12 +321,7 @@ namespace Telerik.MobileTesting.Data
 			while (enumerator.MoveNext())
 			{
 				var test = enumerator.Current;
-				var added = await this.MergeElements(test);
-				
-				if (added)
-				{
-					break;
-				}
+				await this.MergeElements(test);
 			}
 		}
 

@@ -261,13 +261,28 @@ namespace Telerik.MobileTesting.Tests
             };
             agent.Statistics.TestStats.Failed = 1;
             string file = Path.Combine(manager.ResultsFolder.Path, "run.mtresult");
-            File.WriteAllText(file, JsonConvert.SerializeObject(new[] { agent }));
+            // Written three hours east of UTC, a local start time stays the same instant.
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Etc/GMT-3");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                agent.StartTime = start.ToLocalTime();
+                Assert.NotEqual(start.Hour, agent.StartTime.Hour);
+                File.WriteAllText(file, JsonConvert.SerializeObject(new[] { agent }));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
 
             var results = await manager.LoadResultsAsync(file);
 
             var back = Assert.Single(results);
             Assert.Equal("run", back.RunName);
             Assert.Equal(StatusType.Failed, back.Status);
+            Assert.Equal(start, back.StartTime);
             Assert.Equal(start.AddSeconds(2), back.EndTime);
             Assert.Equal(1, back.Statistics.TestStats.Failed);
             var backOperation = back.Results[0].Results[0].Results[0].Results[0];
@@ -304,9 +319,13 @@ namespace Telerik.MobileTesting.Tests
 
             var second = await reopened.CreateTestAsync("U", TestType.Android);
             await Eventually(() => again.MergedElements.Count() == 2);
+            await again.RemoveElements(loaded);
+            await again.RemoveElements(second);
+            await again.RefreshElements();
+            Assert.Equal(new[] { loaded, second }, again.MergedElements.Select(g => g.Test).OrderBy(t => t.Name));
             await second.DeleteAsync();
             await loaded.DeleteAsync();
-            await Eventually(() => !again.MergedElements.Any() && removed.Count == 2);
+            await Eventually(() => !again.MergedElements.Any() && removed.Count == 4);
         }
 
         [Fact]
@@ -323,18 +342,21 @@ namespace Telerik.MobileTesting.Tests
             var entryBack = TestEntry.FromJson(TestEntry.ToJson(entry));
             Assert.Equal(new object[] { entry.Id, entry.TestId, "n", 4 }, new object[] { entryBack.Id, entryBack.TestId, entryBack.TestName, entryBack.Order });
 
-            var child = NewElement("c", "S", "{\"a\":1}");
+            var grandchild = NewElement("g", "S", "{}");
+            var child = NewElement("c", "S", "{\"a\":1}", grandchild);
             var element = NewElement("p", "S", "{}", child);
             var test = new Test("x", "T", TestType.Android);
             test.Elements.Add(element);
             test.Steps.Add(NewStep(1, child.Id, "Tap"));
             test.Steps.Add(NewStep(2, Guid.Empty, "Wait"));
+            test.Steps.Add(NewStep(3, grandchild.Id, "Tap"));
             var copy = test.DeepCopy();
             var copiedChild = copy.Elements[0].Children.Single();
             Assert.NotEqual(child.Id, copiedChild.Id);
             Assert.Same(copy.Elements[0], copiedChild.Parent);
             Assert.Equal(copiedChild.Id, copy.Steps[0].ElementId);
             Assert.Equal(Guid.Empty, copy.Steps[1].ElementId);
+            Assert.Equal(copiedChild.Children.Single().Id, copy.Steps[2].ElementId);
             Assert.NotEqual(test.Steps[0].ActionDescriptors.Single().Id, copy.Steps[0].ActionDescriptors.Single().Id);
             Assert.Equal("{\"a\":1}", copiedChild.FindExpression.FindClauses.Single().QueryValue);
 
@@ -372,10 +394,14 @@ namespace Telerik.MobileTesting.Tests
             Directory.CreateDirectory(Path.Combine(this.root, "Bin"));
             File.Copy(test.Path, Path.Combine(this.root, "Bin", "Copy.mttest"));
             File.Copy(test.Path, Path.Combine(this.root, "Results", "Copy.mttest"));
+            File.WriteAllText(Path.Combine(this.root, "Bare.mttest"), "{\"Id\":\"" + Guid.NewGuid() + "\",\"Name\":\"Bare\",\"TestType\":0}");
 
             var again = new Manager(Provider.FileSystem);
             var reopened = await again.LoadProjectAsync(this.root);
-            Assert.Single(again.Tests);
+            Assert.Equal(2, again.Tests.Count());
+            var bare = again.Tests.Single(t => t.Name == "Bare");
+            Assert.Empty(bare.Steps);
+            Assert.Empty(bare.Elements);
             Assert.DoesNotContain(reopened.ChildItems, c => c.Name == "Bin");
 
             var empty = Path.Combine(this.root, "Empty");

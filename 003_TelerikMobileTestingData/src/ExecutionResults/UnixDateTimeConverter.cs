@@ -22,9 +22,9 @@ namespace Telerik.MobileTesting.Data.ExecutionResults
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            // Convert.ToInt64 rounds the fractional milliseconds. The value's Kind is ignored, so
-            // a local time is written as if it were UTC.
-            long unixMillis = Convert.ToInt64(((DateTime)value - UnixStartDate).TotalMilliseconds);
+            // Convert.ToInt64 rounds the fractional milliseconds. A local time is converted to UTC
+            // first.
+            long unixMillis = Convert.ToInt64((((DateTime)value).ToUniversalTime() - UnixStartDate).TotalMilliseconds);
             serializer.Serialize(writer, unixMillis);
         }
     }

@@ -123,8 +123,8 @@ namespace Telerik.MobileTesting.Data.Extensions
                 var elementCopy = element.DeepCopy();
                 copy.Elements.Add(elementCopy);
                 elementIdMap.Add(element.Id, elementCopy.Id);
-                // Only direct children are mapped, so a step that targets a grandchild keeps its
-                // original ElementId.
+                // Children are mapped at every depth, so a step that targets a grandchild gets its
+                // copy's ElementId too.
                 AddChildElementsToMap(element, elementCopy, elementIdMap);
             }
 
@@ -429,6 +429,7 @@ namespace Telerik.MobileTesting.Data.Extensions
                 Element originalChildElement = original.Children.ElementAt(i);
                 Element copyChildElement = copy.Children.ElementAt(i);
                 map.Add(originalChildElement.Id, copyChildElement.Id);
+                AddChildElementsToMap(originalChildElement, copyChildElement, map);
             }
         }
     }

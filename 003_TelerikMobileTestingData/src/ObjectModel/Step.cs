@@ -130,11 +130,10 @@ namespace Telerik.MobileTesting.Data.ObjectModel
             {
                 return this.isEnabled;
             }
-            // Unlike the other setters this one raises no OnPropertyChanged, so bindings are not
-            // told when a step is enabled or disabled.
             set
             {
                 isEnabled = value;
+                this.OnPropertyChanged("IsEnabled");
             }
         }
 

@@ -85,7 +85,7 @@ namespace Telerik.MobileTesting.Data.ObjectModel
                 if (isLazyLoad && !areElementsLoaded)
                 {
                     areElementsLoaded = true;
-                    elements.AddRange(LazyPropertyRead<IEnumerable<Element>>("Elements"));
+                    elements.AddRange(LazyPropertyRead<IEnumerable<Element>>("Elements") ?? Enumerable.Empty<Element>());
                 }
 
                 return elements;
@@ -125,7 +125,7 @@ namespace Telerik.MobileTesting.Data.ObjectModel
                 if (isLazyLoad && !areStepsLoaded)
                 {
                     areStepsLoaded = true;
-                    steps.AddRange(LazyPropertyRead<IEnumerable<Step>>("Steps"));
+                    steps.AddRange(LazyPropertyRead<IEnumerable<Step>>("Steps") ?? Enumerable.Empty<Step>());
                 }
 
                 return this.steps;
@@ -152,13 +152,13 @@ namespace Telerik.MobileTesting.Data.ObjectModel
             if (!areStepsLoaded && isLazyLoad)
             {
                 areStepsLoaded = true;
-                steps.AddRange(LazyPropertyRead<IEnumerable<Step>>("Steps"));
+                steps.AddRange(LazyPropertyRead<IEnumerable<Step>>("Steps") ?? Enumerable.Empty<Step>());
             }
         }
 
         /// <summary>
         /// Returns the default of T when the key is absent, so a missing Id yields an empty Guid
-        /// and missing Steps yield null.
+        /// and missing Steps yield null, which the collection getters read as empty.
         /// </summary>
         private T LazyPropertyRead<T>(string propertyName)
         {

@@ -119,22 +119,21 @@ namespace Telerik.MobileTesting.Data.ObjectModel
         /// <returns>a new screen name.</returns>
         private string FindGroupName(string currentName)
         {
-            // Every empty or null name becomes the same fixed name and is not checked against the
-            // existing groups.
+            // Every empty or null name becomes the same fixed name, then is made free like any other.
             if (string.IsNullOrEmpty(currentName))
             {
-                return "MyScreen";
+                currentName = "MyScreen";
             }
 
             int number = 0;
             // Adds and then raises a number suffix until the name is free: "Login" becomes
-            // "Login1", then "Login2". Replace changes every occurrence of the digits, so a name
-            // that already holds them changes elsewhere too.
+            // "Login1", then "Login2". Only the suffix is replaced, so digits already in the name
+            // stay.
             while (this.MergeGroups.Any(g => g.ScreenName == currentName))
             {
                 if (number != 0)
                 {
-                    currentName = currentName.Replace(number.ToString(), (number + 1).ToString());
+                    currentName = currentName.Substring(0, currentName.Length - number.ToString().Length) + (number + 1);
                 }
                 else
                 {

@@ -101,9 +101,19 @@ namespace Telerik.MobileTesting.Data.Providers
         {
             return await Task.Run(() =>
             {
-                var group = new TestScreenGroups(test);
-                group.HookElementsListener();
-                this.mergedGroups.Add(group);
+                TestScreenGroups group;
+                lock (this.mergedGroups)
+                {
+                    // A test that already has a group gets no second one.
+                    if (this.mergedGroups.Exists(g => g.Test == test))
+                    {
+                        return false;
+                    }
+
+                    group = new TestScreenGroups(test);
+                    group.HookElementsListener();
+                    this.mergedGroups.Add(group);
+                }
 
                 // Runs inside Task.Run, so ElementsGroupAdded handlers are invoked on a
                 // thread-pool thread, not the caller's thread.
@@ -122,18 +132,22 @@ namespace Telerik.MobileTesting.Data.Providers
         {
             return await Task.Run(() =>
             {
-                var group = this.mergedGroups.FirstOrDefault(g => g.Test == test);
-                if (group == null)
+                TestScreenGroups group;
+                lock (this.mergedGroups)
                 {
-                    // A test with no group counts as a completed removal, so this method never
-                    // returns false.
-                    return true;
-                }
+                    group = this.mergedGroups.FirstOrDefault(g => g.Test == test);
+                    if (group == null)
+                    {
+                        // A test with no group counts as a completed removal, so this method never
+                        // returns false.
+                        return true;
+                    }
 
-                // The group's listener is released before the group leaves the collection and
-                // before subscribers are told.
-                group.UnHookElementsListener();
-                this.mergedGroups.Remove(group);
+                    // The group's listener is released before the group leaves the collection and
+                    // before subscribers are told.
+                    group.UnHookElementsListener();
+                    this.mergedGroups.Remove(group);
+                }
 
                 // Like the add case, ElementsGroupRemoved handlers run on a thread-pool thread.
                 this.OnElementsGroupRemoved(group);
