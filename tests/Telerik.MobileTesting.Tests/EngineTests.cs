@@ -352,6 +352,19 @@ namespace Telerik.MobileTesting.Tests
             Assert.Equal(new[] { 3, 1, 1 }, new[] { stats.OperationStats.Passed, stats.OperationStats.Failed, stats.OperationStats.Skipped });
             Assert.Equal(1, stats.SuiteStats.Failed);
             Assert.Equal(2, tests[1].Statistics.StepStats.Passed + tests[1].Statistics.StepStats.Skipped);
+
+            // A recycled app whose first launch failed is launched again by the next test.
+            var unknown = await manager.CreateTestAsync("Unknown", project, TestType.Android);
+            unknown.AppIdentifier = "no.such.app";
+            var retry = await manager.CreateTestListAsync("Retry", TestListType.Android);
+            retry.Settings.RecycleApp = true;
+            retry.TestEntries.Add(new TestEntry { TestId = unknown.Id, Order = 0 });
+            retry.TestEntries.Add(new TestEntry { TestId = list.TestEntries[0].TestId, Order = 1 });
+            context.TestList = retry;
+            tests = new ExecutionEngine().Execute(context).Results.Single().Results;
+            Assert.Equal(StatusType.Failed, tests[0].Status);
+            Assert.Equal(new[] { "Launch 'com.demo'", "Set text1", "Close" }, tests[1].Results.Select(s => s.Name));
+            Assert.Equal(StatusType.Passed, tests[1].Status);
         }
     }
 }

@@ -18,6 +18,7 @@ namespace Telerik.MobileTesting.Runner
         private static CodeHandler _instance;
 
         private Assembly _projectDll;
+        private string _projectDllPath;
         private readonly Dictionary<Test, MobileTestBase> _testCodeIntances;
 
         private CodeHandler()
@@ -94,6 +95,7 @@ namespace Telerik.MobileTesting.Runner
             // A project "App" at "Proj" with BinFolder "bin" resolves to "Proj\bin\App.dll".
             var dllPath = Path.Combine(project.Path, project.Settings.BinFolder, project.Name + ".dll");
             this._projectDll = LoadDll(dllPath);
+            this._projectDllPath = dllPath;
         }
 
         public void LoadTestCodeBehind()
@@ -115,9 +117,9 @@ namespace Telerik.MobileTesting.Runner
             }
            
 
-            // Requires LoadProjectDll to have run first; with throwOnError set, an unknown name
-            // throws here.
-            var type = _projectDll.GetType(codeBehindType, true);
+            // Requires LoadProjectDll to have run first; a dll that failed to load there is loaded
+            // again so that its error is thrown, and with throwOnError set, an unknown name throws.
+            var type = (_projectDll ?? Assembly.LoadFrom(_projectDllPath)).GetType(codeBehindType, true);
             if (type == null)
             {
                 throw new ArgumentException(string.Format("Type '{0}' was not found!", codeBehindType));

@@ -435,8 +435,8 @@ namespace Telerik.MobileTesting.Runner
 
             var launchStep = CreateLaunchStep(test);
             StatusType status = ExecuteCustomStep(launchStep, device, test, stepResults, actionExecutor);
-            // The app is marked launched even when the launch step failed.
-            _isAppLaunched = true;
+            // Only a launch that passed marks the app launched, so the next test tries again.
+            _isAppLaunched = status == StatusType.Passed;
 
             return status == StatusType.Passed;
         }
