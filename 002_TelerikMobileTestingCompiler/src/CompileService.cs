@@ -67,9 +67,9 @@ namespace Telerik.MobileTesting.Compiler
             // Cleared first so a skipped compile reports no errors left over from an earlier call.
             this.errors.Clear();
 
-            // Only paths already in SourceFiles are compared here; in-memory Sources are written
-            // and added further down, after this check.
-            if (!this.NeedToCompile(cOptions.OutputPath, cOptions.SourceFiles))
+            // Only paths already in SourceFiles have a time to compare; in-memory Sources have none,
+            // so any of them means a compile.
+            if (!cOptions.Sources.Any() && !this.NeedToCompile(cOptions.OutputPath, cOptions.SourceFiles))
             {
                 return true;
             }
@@ -101,12 +101,14 @@ namespace Telerik.MobileTesting.Compiler
             parameters.ReferencedAssemblies.AddRange(references.ToArray());
 
             // Each temp file path is added to cOptions, so it stays in its SourceFiles after this
-            // call.
+            // call, although the file itself is deleted once compiled.
+            var tempFiles = new List<string>();
             foreach (var source in cOptions.Sources)
             {
                 var file = Path.GetTempFileName();
                 File.WriteAllText(file, source);
                 cOptions.AddSourceFiles(file);
+                tempFiles.Add(file);
             }
 
             List<string> sourceFiles = new List<string>();
@@ -121,6 +123,8 @@ namespace Telerik.MobileTesting.Compiler
             }
             
             var compilerResult = provider.CompileAssemblyFromFile(parameters, sourceFiles.ToArray());
+            provider.Dispose();
+            tempFiles.ForEach(File.Delete);
 
             if (compilerResult.Errors.HasErrors)
             {
@@ -167,7 +171,11 @@ namespace Telerik.MobileTesting.Compiler
                             {
                                 var gacAssembly = AssemblyHelpers.QueryAssemblyInfo(item);
 
-                                outputs.Add(gacAssembly);
+                                // A name that is not installed gives an empty path and is skipped.
+                                if (!string.IsNullOrEmpty(gacAssembly))
+                                {
+                                    outputs.Add(gacAssembly);
+                                }
                             }
                         }
                         catch

@@ -79,6 +79,11 @@ namespace Telerik.MobileTesting.Tests
             var assembly = Assembly.Load(File.ReadAllBytes(options.OutputPath));
             Assert.NotNull(assembly.GetType("Demo.Tests.Generated"));
             Assert.NotNull(assembly.GetType("Demo.InMemory"));
+
+            var changed = this.Options("Demo.dll");
+            changed.AddSources("namespace Demo { public class Changed { } }");
+            Assert.True(CompileService.Instance.Compile(changed));
+            Assert.NotNull(Assembly.Load(File.ReadAllBytes(changed.OutputPath)).GetType("Demo.Changed"));
         }
 
         [Fact]

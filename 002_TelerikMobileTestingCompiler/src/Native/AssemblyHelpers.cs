@@ -51,6 +51,7 @@ namespace Telerik.MobileTesting.Compiler.Native
             if (hr == IntPtr.Zero)
             {
                 hr = ac.QueryAssemblyInfo(0x1, assemblyName, ref aInfo);
+                Marshal.ReleaseComObject(ac);
                 if (hr != IntPtr.Zero)
                     return string.Empty;
             }
