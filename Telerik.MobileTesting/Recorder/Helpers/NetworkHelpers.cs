@@ -41,8 +41,7 @@ namespace Telerik.MobileTesting.Recorder.Helpers
         /// </summary>
         public static async Task<bool> Ping(string ip, int port, int attempts = 3)
         {
-
-            bool isReachable = await Task.Run(async () =>
+            return await Task.Run(async () =>
             {
                 TcpClient client = null;
                 ExceptionDispatchInfo capturedException = null;
@@ -88,8 +87,6 @@ namespace Telerik.MobileTesting.Recorder.Helpers
                 // listener on this port on any local address, whatever ip was pinged.
                 return await IsLocalPortBusy(port, attempts);
             });
-
-            return isReachable;
         }
 
         /// <summary>
@@ -99,18 +96,18 @@ namespace Telerik.MobileTesting.Recorder.Helpers
         /// </summary>
         public static async Task<bool> IsLocalPortBusy(int port, int attempts = 3)
         {
-            bool isBusy = await Task.Run(async () =>
+            return await Task.Run(async () =>
             {
                 var properties = IPGlobalProperties.GetIPGlobalProperties();
-                var tcpConnectionInfos = properties.GetActiveTcpListeners();
-                if (tcpConnectionInfos == null || tcpConnectionInfos.Length == 0)
+                var tcpListeners = properties.GetActiveTcpListeners();
+                if (tcpListeners == null || tcpListeners.Length == 0)
                 {
                     return false;
                 }
 
-                for (int i = 0; i < tcpConnectionInfos.Length; ++i)
+                for (int i = 0; i < tcpListeners.Length; ++i)
                 {
-                    if (tcpConnectionInfos[i].Port == port)
+                    if (tcpListeners[i].Port == port)
                     {
                         if (--attempts > 0)
                         {
@@ -124,8 +121,6 @@ namespace Telerik.MobileTesting.Recorder.Helpers
 
                 return false;
             });
-
-            return isBusy;
         }
 
         /// <summary>

@@ -31,12 +31,12 @@ namespace Telerik.MobileTesting.Cli.MessageServerHandler
             _tmTestPath = AppConfigHandler.MessageServerPath;
         }
 
-        public MessageServerWrapper(string nodePath, string tmTestPath, string severHost, int serverPort)
+        public MessageServerWrapper(string nodePath, string tmTestPath, string serverHost, int serverPort)
         {
             _nodePath = nodePath;
             _tmTestPath = tmTestPath;
             _serverPort = serverPort;
-            _serverHost = severHost;
+            _serverHost = serverHost;
         }
 
         #endregion
@@ -108,9 +108,9 @@ namespace Telerik.MobileTesting.Cli.MessageServerHandler
         }
 
         /// <summary>
-        ///     The execute connect command.
+        /// Connects the device at ConnectCommandHost:connectDevicePort to the server with tmtest.js.
         /// </summary>
-        /// <returns> The <see cref="bool"/>. </returns>
+        /// <returns> True when the connect command exits with 0. </returns>
         public bool ExecuteConnectCommand(int connectDevicePort)
         {
             string arg = string.Format(

@@ -86,8 +86,6 @@ namespace Telerik.MobileTesting.Recorder
 
         #region Public Methods and Operators
 
-        #region Public Methods and Operators
-
         /// <summary>
         /// port -1 selects DefaultPort, and an empty ip selects FindIpAddress. Ip, Port and Uri are
         /// assigned before the already-started check, so a second call still overwrites them before
@@ -142,8 +140,6 @@ namespace Telerik.MobileTesting.Recorder
                 this.Stop();
             }
         }
-
-        #endregion
 
         #endregion
 

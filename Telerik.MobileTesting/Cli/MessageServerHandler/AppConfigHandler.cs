@@ -106,8 +106,7 @@ namespace Telerik.MobileTesting.Cli.MessageServerHandler
 
         static string GetCurrentDirectory()
         {
-            string codeLocation = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
-            return codeLocation;
+            return Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
         }
 
         #endregion
