@@ -52,7 +52,7 @@ namespace Telerik.MobileTesting.Compiler
         }
 
         /// <summary>
-        /// CleanUp an outputed file if one is present
+        /// Deletes the output file if one is present.
         /// </summary>
         public void CleanUp(CompileOptions options)
         {
@@ -62,26 +62,26 @@ namespace Telerik.MobileTesting.Compiler
             }
         }
         
-        public bool Compile(CompileOptions cOptions)
+        public bool Compile(CompileOptions options)
         {
             // Cleared first so a skipped compile reports no errors left over from an earlier call.
             this.errors.Clear();
 
             // Only paths already in SourceFiles have a time to compare; in-memory Sources have none,
             // so any of them means a compile.
-            if (!cOptions.Sources.Any() && !this.NeedToCompile(cOptions.OutputPath, cOptions.SourceFiles))
+            if (!options.Sources.Any() && !this.NeedToCompile(options.OutputPath, options.SourceFiles))
             {
                 return true;
             }
             
-            var references = this.ResolveProjectReferences(cOptions.ProjectPath, cOptions.References.ToArray());
+            var references = this.ResolveProjectReferences(options.ProjectPath, options.References.ToArray());
             
             Dictionary<string, string> providerOptions = new Dictionary<string, string>();
             providerOptions.Add(CompilerVersion, Version);
 
             CodeDomProvider provider;
             
-            if (cOptions.CompilerType == CompilerType.CSharp)
+            if (options.CompilerType == CompilerType.CSharp)
             {
                 provider = new CSharpCodeProvider(providerOptions);
             }
@@ -92,29 +92,29 @@ namespace Telerik.MobileTesting.Compiler
 
             var parameters = new CompilerParameters();
             // Failures here are ignored and show up as compiler errors instead.
-            this.CreateOutputFolder(cOptions.OutputPath);
+            this.CreateOutputFolder(options.OutputPath);
 
-            parameters.OutputAssembly = cOptions.OutputPath;
+            parameters.OutputAssembly = options.OutputPath;
             parameters.WarningLevel = 4;
             parameters.TreatWarningsAsErrors = false;
             
             parameters.ReferencedAssemblies.AddRange(references.ToArray());
 
-            // Each temp file path is added to cOptions, so it stays in its SourceFiles after this
+            // Each temp file path is added to options, so it stays in its SourceFiles after this
             // call, although the file itself is deleted once compiled.
             var tempFiles = new List<string>();
-            foreach (var source in cOptions.Sources)
+            foreach (var source in options.Sources)
             {
                 var file = Path.GetTempFileName();
                 File.WriteAllText(file, source);
-                cOptions.AddSourceFiles(file);
+                options.AddSourceFiles(file);
                 tempFiles.Add(file);
             }
 
             List<string> sourceFiles = new List<string>();
             
             // Paths that no longer exist are dropped without an error.
-            foreach (var file in cOptions.SourceFiles)
+            foreach (var file in options.SourceFiles)
             {
                 if (File.Exists(file))
                 {
@@ -137,19 +137,18 @@ namespace Telerik.MobileTesting.Compiler
             }
 
             // A native compiler return value of 1 also counts as failure.
-            bool result = (!compilerResult.Errors.HasErrors) && (compilerResult.NativeCompilerReturnValue != 1);
-            return result;
+            return !compilerResult.Errors.HasErrors && compilerResult.NativeCompilerReturnValue != 1;
         }
 
         /// <summary>
         /// Rooted paths are used as given. Relative ones are tried under projectPath first, then
         /// looked up by name as an installed assembly. A reference that throws is skipped.
         /// </summary>
-        public IEnumerable<string> ResolveProjectReferences(string projectPath, params string[] reference)
+        public IEnumerable<string> ResolveProjectReferences(string projectPath, params string[] references)
         {
             var outputs = new List<string>();
 
-            foreach (var item in reference)
+            foreach (var item in references)
             {
                 try
                 {
@@ -180,13 +179,13 @@ namespace Telerik.MobileTesting.Compiler
                         }
                         catch
                         {
-                            // ingonre, try different path
+                            // ignore, try different path
                         }
                     }
                 }
                 catch
                 {
-                    // ingonre, try different path
+                    // ignore, try different path
                 }
             }
 

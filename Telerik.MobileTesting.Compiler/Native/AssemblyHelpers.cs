@@ -40,25 +40,25 @@ namespace Telerik.MobileTesting.Compiler.Native
         [PermissionSet(SecurityAction.LinkDemand, Unrestricted=true)]
         public static string QueryAssemblyInfo(string assemblyName)
         {
-            ASSEMBLY_INFO aInfo = new ASSEMBLY_INFO();
+            ASSEMBLY_INFO assemblyInfo = new ASSEMBLY_INFO();
             // Preallocates a 512-character path buffer, and CchBuf tells the native side its size.
-            aInfo.CchBuf = 512;
-            aInfo.CurrentAssemblyPath = new string('\0', aInfo.CchBuf);
-            IAssemblyCache ac = null;
-            IntPtr hr = NativeMethods.CreateAssemblyCache(out ac, 0);
+            assemblyInfo.CchBuf = 512;
+            assemblyInfo.CurrentAssemblyPath = new string('\0', assemblyInfo.CchBuf);
+            IAssemblyCache assemblyCache = null;
+            IntPtr hr = NativeMethods.CreateAssemblyCache(out assemblyCache, 0);
             // A zero HRESULT means success. Any failure returns an empty string instead of
             // throwing.
             if (hr == IntPtr.Zero)
             {
-                hr = ac.QueryAssemblyInfo(0x1, assemblyName, ref aInfo);
-                Marshal.ReleaseComObject(ac);
+                hr = assemblyCache.QueryAssemblyInfo(0x1, assemblyName, ref assemblyInfo);
+                Marshal.ReleaseComObject(assemblyCache);
                 if (hr != IntPtr.Zero)
                     return string.Empty;
             }
             else
                 return string.Empty;
             // The path to the assembly in the global assembly cache.
-            return aInfo.CurrentAssemblyPath;
+            return assemblyInfo.CurrentAssemblyPath;
         }
     }
 }

@@ -6,9 +6,9 @@ namespace Telerik.MobileTesting.Compiler
     {
         private CompilerError error;
 
-        internal Error(CompilerError ce)
+        internal Error(CompilerError compilerError)
         {
-            error = ce;
+            error = compilerError;
         }
 
         public override string ToString()

@@ -62,11 +62,11 @@ namespace Telerik.MobileTesting.Compiler
         }
 
         /// <summary>
-        /// Fills Sources, not SourceFiles, despite the parameter name.
+        /// Fills Sources, the in-memory code, not SourceFiles.
         /// </summary>
-        public void AddSources(params string[] sourceFiles)
+        public void AddSources(params string[] sources)
         {
-            sources.AddRange(sourceFiles);
+            this.sources.AddRange(sources);
         }
     }
 }

@@ -21,12 +21,12 @@ namespace Telerik.MobileTesting.Compiler
         /// Like the class rule but keeps dots, so "My App.2x" becomes "My_App.2x"; only the first
         /// character's digit is replaced, not one after a dot.
         /// </summary>
-        private readonly Regex invalidNamepsaceChars = new Regex(@"^\d|[^\.\w]", RegexOptions.Compiled);
+        private readonly Regex invalidNamespaceChars = new Regex(@"^\d|[^\.\w]", RegexOptions.Compiled);
         /// <summary>
         /// A plain identifier check; a name that passes is used unchanged, so any dotted namespace
         /// always goes through the replacement.
         /// </summary>
-        private readonly Regex validateMethod = new Regex(@"^[a-zA-Z_]\w*$", RegexOptions.Compiled);
+        private readonly Regex validIdentifier = new Regex(@"^[a-zA-Z_]\w*$", RegexOptions.Compiled);
         
         private CodeGenService()
         {
@@ -51,74 +51,62 @@ namespace Telerik.MobileTesting.Compiler
 
         public string GenerateCSharpGenericCodeClass(string namespaceName, string className)
         {
-            var template = CodeTemplates.CSharpGenericClassTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.CSharpGenericClassTemplate, namespaceName, className);
         }
 
         public string GenerateVBGenericCodeClass(string namespaceName, string className)
         {
-            var template = CodeTemplates.VBGenericClassTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.VBGenericClassTemplate, namespaceName, className);
         }
 
         public string GenerateCSharpIOSCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.CSharpIOSCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.CSharpIOSCodeBehindTemplate, namespaceName, className);
         }
 
         public string GenerateVBIOSCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.VBIOSCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.VBIOSCodeBehindTemplate, namespaceName, className);
         }
 
         public string GenerateCSharpAndroidCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.CSharpAndroidCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.CSharpAndroidCodeBehindTemplate, namespaceName, className);
         }
 
         public string GenerateVBAndroidCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.VBAndroidCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.VBAndroidCodeBehindTemplate, namespaceName, className);
         }
 
         public string GenerateCSharpWebCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.CSharpWebCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.CSharpWebCodeBehindTemplate, namespaceName, className);
         }
 
         public string GenerateVBWebCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.VBWebCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.VBWebCodeBehindTemplate, namespaceName, className);
         }
 
         public string GenerateCSharpHybridAndroidCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.CSharpHybridAndroidCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.CSharpHybridAndroidCodeBehindTemplate, namespaceName, className);
         }
 
         public string GenerateVBHybridAndroidCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.VBHybridAndroidCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.VBHybridAndroidCodeBehindTemplate, namespaceName, className);
         }
 
         public string GenerateCSharpHybridIOSCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.CSharpHybridIOSCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.CSharpHybridIOSCodeBehindTemplate, namespaceName, className);
         }
 
         public string GenerateVBHybridIOSCodeBehind(string namespaceName, string className)
         {
-            var template = CodeTemplates.VBHybridIOSCodeBehindTemplate;
-            return this.GenerateCode(template, namespaceName, className);
+            return this.GenerateCode(CodeTemplates.VBHybridIOSCodeBehindTemplate, namespaceName, className);
         }
 
         /// <summary>
@@ -128,14 +116,14 @@ namespace Telerik.MobileTesting.Compiler
         /// </summary>
         private string GenerateCode(string code, string namespaceName, string className)
         {
-            if (!this.validateMethod.IsMatch(namespaceName))
+            if (!this.validIdentifier.IsMatch(namespaceName))
             {
-                namespaceName = this.invalidNamepsaceChars.Replace(namespaceName, "_");
+                namespaceName = this.invalidNamespaceChars.Replace(namespaceName, "_");
             }
 
             code = code.Replace(NamespaceToken, namespaceName);
 
-            if (!this.validateMethod.IsMatch(className))
+            if (!this.validIdentifier.IsMatch(className))
             {
                 className = this.invalidClassChars.Replace(className, "_");
             }
