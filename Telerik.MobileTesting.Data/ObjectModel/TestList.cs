@@ -10,7 +10,7 @@ namespace Telerik.MobileTesting.Data.ObjectModel
         [DataMember(Name = "Settings")]
         private readonly TestListSettings settings;
         [DataMember(Name = "TestEntries")]
-        private readonly List<TestEntry> tests;
+        private readonly List<TestEntry> testEntries;
         [DataMember(Name = "Type")]
         private TestListType listType;
 
@@ -18,7 +18,7 @@ namespace Telerik.MobileTesting.Data.ObjectModel
             : base()
         {
             settings = new TestListSettings();
-            tests = new List<TestEntry>();
+            testEntries = new List<TestEntry>();
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace Telerik.MobileTesting.Data.ObjectModel
         {
             get
             {
-                return this.tests;
+                return this.testEntries;
             }
         }
 

@@ -80,8 +80,7 @@ namespace Telerik.MobileTesting.Data.Providers
 
                 // Each merge is awaited before the next check, so the existence check always sees
                 // groups added earlier in this loop.
-                var mergeToLastDeviceStateRes = await MergeElementsAsync(test);
-                if (mergeToLastDeviceStateRes)
+                if (await MergeElementsAsync(test))
                 {
                     // True if at least one group was added; an empty list, or one where every test
                     // already has a group, returns false.

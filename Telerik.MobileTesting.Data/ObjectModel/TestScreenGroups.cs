@@ -96,7 +96,7 @@ namespace Telerik.MobileTesting.Data.ObjectModel
         }
 
         /// <summary>
-        /// Syncronizes the <see cref="ScreenGroup"/>s if elements are added or removed from the collection.
+        /// Synchronizes the <see cref="ScreenGroup"/>s if elements are added or removed from the collection.
         /// </summary>
         private void ElementsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
@@ -137,7 +137,7 @@ namespace Telerik.MobileTesting.Data.ObjectModel
                 }
                 else
                 {
-                    currentName += 1.ToString();
+                    currentName += "1";
                 }
 
                 number++;

@@ -252,8 +252,7 @@ namespace Telerik.MobileTesting.Data
 
         public async Task<Test> CreateTestAsync(string name, Folder parent, TestType testType)
         {
-            var result = await this.DataProvider.CreateTestAsync(name, parent, testType);
-			return result;
+            return await this.DataProvider.CreateTestAsync(name, parent, testType);
         }
 
         public async Task<bool> DeleteTestAsync(Test test)

@@ -12,85 +12,73 @@ namespace Telerik.MobileTesting.Data.Extensions
     {
         public static async Task<bool> SaveAsync(this Project project)
         {
-            bool result = await project.Manager.SaveProjectAsync(project);
-            return result;
+            return await project.Manager.SaveProjectAsync(project);
         }
 
 
         public static async Task<bool> SaveItemsAsync(this Project project, IEnumerable<StorageItem> items)
         {
-            bool result = await project.Manager.SaveItemsAsync(items);
-            return result;
+            return await project.Manager.SaveItemsAsync(items);
         }
 
         public static async Task<Test> CreateTestAsync(this Folder folder, string name, TestType type)
         {
             Project project = GetProjectFromFolder(folder);
-            Test result = await project.Manager.CreateTestAsync(name, folder, type);
-            return result;
+            return await project.Manager.CreateTestAsync(name, folder, type);
         }
 
         public static async Task<Folder> CreateFolderAsync(this Folder folder, string name)
         {
             Project project = GetProjectFromFolder(folder);
-            Folder result = await project.Manager.CreateFolderAsync(name, folder);
-            return result;
+            return await project.Manager.CreateFolderAsync(name, folder);
         }
 
         public static async Task<bool> RenameAsync(this Test test, string newName)
         {
             Project project = test.ParentOfType<Project>();
-            bool result = await project.Manager.RenameItemAsync(test, newName);
-            return result;
+            return await project.Manager.RenameItemAsync(test, newName);
         }
 
         public static async Task<bool> RenameAsync(this Folder folder, string newName)
         {
             Project project = GetProjectFromFolder(folder);
-            bool result = await project.Manager.RenameItemAsync(folder, newName);
-            return result;
+            return await project.Manager.RenameItemAsync(folder, newName);
         }
 
         public static async Task<bool> RenameAsync(this TestList list, string newName)
         {
             Project project = list.ParentOfType<Project>();
-            bool result = await project.Manager.RenameItemAsync(list, newName);
-            return result;
+            return await project.Manager.RenameItemAsync(list, newName);
         }
 
         public static async Task<bool> RenameAsync(this CodeItem codeItem, string newName)
         {
             Project project = codeItem.ParentOfType<Project>();
-            bool result = await project.Manager.RenameItemAsync(codeItem, newName);
-            return result;
+            return await project.Manager.RenameItemAsync(codeItem, newName);
         }
 
         public static async Task<bool> MoveAsync(this Test test, Folder newParent)
         {
             Project project = test.ParentOfType<Project>();
-            bool result = await project.Manager.MoveItemAsync(test, newParent);
-            return result;
+            return await project.Manager.MoveItemAsync(test, newParent);
         }
 
         public static async Task<bool> MoveAsync(this Folder folder, Folder newParent)
         {
             Project project = GetProjectFromFolder(folder);
-            bool result = await project.Manager.MoveItemAsync(folder, newParent);
-            return result;
+            return await project.Manager.MoveItemAsync(folder, newParent);
         }
 
         public static async Task<StorageItem> CopyAsync(this Test test, Folder newParent)
         {
             Project project = test.ParentOfType<Project>();
-            StorageItem copy = await project.Manager.CopyItemAsync(test, newParent);
-            return copy;
+            return await project.Manager.CopyItemAsync(test, newParent);
         }
 
         public static async Task<StorageItem> CopyAsync(this Folder folder, Folder newParent)
         {
             Project project = folder.ParentOfType<Project>();
-            StorageItem copy = await project.Manager.CopyItemAsync(folder, newParent);
-            return copy;
+            return await project.Manager.CopyItemAsync(folder, newParent);
         }
 
         public static TestList DeepCopy(this TestList original)
@@ -203,8 +191,7 @@ namespace Telerik.MobileTesting.Data.Extensions
 
             foreach (ActionDescriptor actionDescriptor in original.ActionDescriptors)
             {
-                var actionDescriptorCopy = actionDescriptor.DeepCopy();
-                copy.AddAction(actionDescriptorCopy);
+                copy.AddAction(actionDescriptor.DeepCopy());
             }
 
             return copy;
@@ -261,15 +248,13 @@ namespace Telerik.MobileTesting.Data.Extensions
         public static async Task<bool> DeleteAsync(this Test test)
         {
             Project project = test.ParentOfType<Project>();
-            bool result = await project.Manager.DeleteTestAsync(test);
-            return result;
+            return await project.Manager.DeleteTestAsync(test);
         }
 
         public static async Task<bool> DeleteAsync(this Folder folder)
         {
             Project project = GetProjectFromFolder(folder);
-            bool result = await project.Manager.DeleteFolderAsync(folder);
-            return result;
+            return await project.Manager.DeleteFolderAsync(folder);
         }
 
         public static void Close(this Project project)

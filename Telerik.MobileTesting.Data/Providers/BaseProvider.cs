@@ -9,7 +9,7 @@ using Telerik.MobileTesting.Data.ObjectModel;
 namespace Telerik.MobileTesting.Data.Providers
 {
     /// <summary>
-    /// Provides propertties for accessing a Project.
+    /// Provides properties for accessing a Project.
     /// </summary>
     internal abstract class BaseProvider
     {
@@ -249,6 +249,6 @@ namespace Telerik.MobileTesting.Data.Providers
                 TestsLoaded();
             }
         }
-        #endregion // Event helpers
+        #endregion // Event invokers
     }
 }

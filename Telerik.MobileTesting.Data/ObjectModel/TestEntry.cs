@@ -91,11 +91,11 @@ namespace Telerik.MobileTesting.Data.ObjectModel
         /// <summary>
         /// Converts a <see cref="TestEntry"/> instance to JSON.
         /// </summary>
-        /// <param name="step">The test entry to convert.</param>
+        /// <param name="testEntry">The test entry to convert.</param>
         /// <returns>Test entry converted to JSON</returns>
-        public static string ToJson(TestEntry step)
+        public static string ToJson(TestEntry testEntry)
         {
-            return JsonConvert.SerializeObject(step);
+            return JsonConvert.SerializeObject(testEntry);
         }
     }
 }
