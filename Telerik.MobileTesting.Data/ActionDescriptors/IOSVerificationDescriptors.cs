@@ -7,10 +7,10 @@ namespace Telerik.MobileTesting.Data.ActionDescriptors
     /// </summary>
     public class IOSVerificationDescriptors
     {
-        public const String VerfiyProperty = "Verify property value";
-        public const String VerfiyPropertyProperty = "property";
-        public const String VerfiyPropertyValue = "value";
-        public const String VerfiyPropertyCompare = "compareType";
+        public const String VerifyProperty = "Verify property value";
+        public const String VerifyPropertyProperty = "property";
+        public const String VerifyPropertyValue = "value";
+        public const String VerifyPropertyCompare = "compareType";
 
         public const String ElementExist = "Verify element exists";
         public const String ElementExistCompare = "exists";

@@ -8,19 +8,19 @@ namespace Telerik.MobileTesting.Data.ActionDescriptors
     /// </summary>
     public class WebVerificationDescriptors
     {
-        public const String VerfiyAttribute = "Verify Attribute";
-        public const String VerfiyAttributeAttribute = "Attribute";
-        public const String VerfiyAttributeValue = "value";
-        public const String VerfiyAttributeCompare = "compareType";
+        public const String VerifyAttribute = "Verify Attribute";
+        public const String VerifyAttributeAttribute = "Attribute";
+        public const String VerifyAttributeValue = "value";
+        public const String VerifyAttributeCompare = "compareType";
 
-        public const String VerfiyTextContent = "Verify Text Content";
-        public const String VerfiyTextContentValue = "value";
-        public const String VerfiyTextContentCompare = "compareType";
+        public const String VerifyTextContent = "Verify Text Content";
+        public const String VerifyTextContentValue = "value";
+        public const String VerifyTextContentCompare = "compareType";
 
-        public const String VerfiyValue = "Verify Value";
-        public const String VerfiyValueProperty = "Value";
-        public const String VerfiyValueValue = "value";
-        public const String VerfiyValueCompare = "compareType";
+        public const String VerifyValue = "Verify Value";
+        public const String VerifyValueProperty = "Value";
+        public const String VerifyValueValue = "value";
+        public const String VerifyValueCompare = "compareType";
 
         public const String ElementExist = "Verify element exists";
         public const String ElementExistCompare = "exists";
