@@ -19,11 +19,11 @@ namespace Telerik.MobileTesting.Runner
 
         private Assembly _projectDll;
         private string _projectDllPath;
-        private readonly Dictionary<Test, MobileTestBase> _testCodeIntances;
+        private readonly Dictionary<Test, MobileTestBase> _testCodeInstances;
 
         private CodeHandler()
         {
-            _testCodeIntances = new Dictionary<Test, MobileTestBase>();
+            _testCodeInstances = new Dictionary<Test, MobileTestBase>();
         }
 
         public static CodeHandler Instance
@@ -64,8 +64,6 @@ namespace Telerik.MobileTesting.Runner
                 return true;
             }
 
-            var cs = CompileService.Instance;
-
             var compileOptions = ReferenceHelper.GetCompileOptions(project);
 
             // The generated elements class is compiled with the project so test code can refer to
@@ -73,7 +71,7 @@ namespace Telerik.MobileTesting.Runner
             var elementsClassCode = ElementsCodeGenerator.Instance.GenertateFile(project);
             compileOptions.AddSources(new string[] { elementsClassCode });
 
-            return cs.Compile(compileOptions);
+            return CompileService.Instance.Compile(compileOptions);
         }
 
         public void LoadProjectReferences(Project project)
@@ -128,17 +126,17 @@ namespace Telerik.MobileTesting.Runner
             var instance = Activator.CreateInstance(type) as MobileTestBase;
             if (instance == null)
             {
-                throw new ArgumentException(string.Format("Code behind class should inherit 'MobileTestBase'"));
+                throw new ArgumentException("Code behind class should inherit 'MobileTestBase'");
             }
 
             instance.Initialize(RunContext.Current);
             // Add throws if the same test is loaded again before UnLoadTestCodeBehind removes it.
-            _testCodeIntances.Add(RunContext.Current.Test, instance);
+            _testCodeInstances.Add(RunContext.Current.Test, instance);
         }
        
         public void UnLoadTestCodeBehind()
         {
-            _testCodeIntances.Remove(RunContext.Current.Test);
+            _testCodeInstances.Remove(RunContext.Current.Test);
         }
 
         public void InvokeBeforeTestStarted()
@@ -147,7 +145,7 @@ namespace Telerik.MobileTesting.Runner
             // the run goes on.
             try
             {
-                var test = _testCodeIntances[RunContext.Current.Test];
+                var test = _testCodeInstances[RunContext.Current.Test];
                 test.OnBeforeTestStarted();
             }
             catch
@@ -159,7 +157,7 @@ namespace Telerik.MobileTesting.Runner
         {
             try
             {
-                var test = _testCodeIntances[RunContext.Current.Test];
+                var test = _testCodeInstances[RunContext.Current.Test];
                 test.OnAfterTestCompleted();
             }
             catch
@@ -169,12 +167,12 @@ namespace Telerik.MobileTesting.Runner
 
         public void InvokeTestMethod(string qualifiedName)
         {
-            if (!_testCodeIntances.ContainsKey(RunContext.Current.Test))
+            if (!_testCodeInstances.ContainsKey(RunContext.Current.Test))
             {
                 throw new Exception(string.Format("Test '{0}' code-behind is missing in assembly build!", RunContext.Current.Test.Name));
             }
 
-            var testCodeBehind = _testCodeIntances[RunContext.Current.Test];
+            var testCodeBehind = _testCodeInstances[RunContext.Current.Test];
             InvokeMethod(testCodeBehind, qualifiedName);
         }
 

@@ -150,17 +150,17 @@ namespace Telerik.MobileTesting.Runner
         /// failed action never aborts the test loop.
         /// </summary>
         private OperationResult ExecuteAction<TDevice>(TDevice device, StepPlatform platform,
-            ActionDescriptor actDesc, IActionExecutor<TDevice> actionExecutor, ElementIndex elementIndex, Guid elementId)
+            ActionDescriptor actionDescriptor, IActionExecutor<TDevice> actionExecutor, ElementIndex elementIndex, Guid elementId)
             where TDevice : Device
         {
-            var result = _resultFactory.CreateOperationResult(actDesc.Action, StatusType.Passed, "success", DateTime.Now);
+            var result = _resultFactory.CreateOperationResult(actionDescriptor.Action, StatusType.Passed, "success", DateTime.Now);
             // The result is published on the context before the action runs, so the executor can
             // add details to it while it runs.
             Context.CurrentOperationResult = result;
 
             try
             {
-                actionExecutor.ExecuteAction(device, platform, actDesc, elementIndex, elementId);
+                actionExecutor.ExecuteAction(device, platform, actionDescriptor, elementIndex, elementId);
             }
             catch (Exception ex)
             {
@@ -270,7 +270,7 @@ namespace Telerik.MobileTesting.Runner
                 // status, so an empty step never fails the test.
                 var stepStatus = skipSteps ? StatusType.Skipped : StatusType.Passed; // steps with no operations do not fail the test
 
-                foreach (var ad in step.ActionDescriptors)
+                foreach (var actionDescriptor in step.ActionDescriptors)
                 {
                     // The previous operation result is cleared so that code reading the context
                     // between actions cannot see a stale result.
@@ -280,16 +280,16 @@ namespace Telerik.MobileTesting.Runner
                     if (skipSteps)
                     {
                         // do not skip the close action
-                        if (ad.Action != "Close" || ad.Action != "Close")
+                        if (actionDescriptor.Action != "Close")
                         {
-                            operationResult = _resultFactory.CreateOperationResult(ad.Action, StatusType.Skipped,
+                            operationResult = _resultFactory.CreateOperationResult(actionDescriptor.Action, StatusType.Skipped,
                                 "Skipped.", DateTime.Now, DateTime.Now);
                             operationResults.Add(operationResult);
                             continue;
                         }
                     }
 
-                    operationResult = ExecuteAction(device, step.Platform, ad, actionExecutor, index, step.ElementId);
+                    operationResult = ExecuteAction(device, step.Platform, actionDescriptor, actionExecutor, index, step.ElementId);
 
                     if (operationResult.Status == StatusType.Failed)
                     {
@@ -352,11 +352,11 @@ namespace Telerik.MobileTesting.Runner
             var status = StatusType.Passed;
 
             // Execute all operations of step
-            foreach (var ad in step.ActionDescriptors)
+            foreach (var actionDescriptor in step.ActionDescriptors)
             {
                 // Launch and close steps carry no element, so no index and an empty element id are
                 // passed.
-                var operationResult = ExecuteAction(device, step.Platform, ad, actionExecutor, null, Guid.Empty);
+                var operationResult = ExecuteAction(device, step.Platform, actionDescriptor, actionExecutor, null, Guid.Empty);
 
                 if (operationResult.Status == StatusType.Failed)
                 {

@@ -31,7 +31,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors
 					return false;
 				}))
 			{
-				// Types that cannot be constructed, such as abstract or parameterless-less ones,
+				// Types that cannot be constructed, such as abstract ones or ones without a parameterless constructor,
 				// are silently left out of the handler list.
 				try
 				{
@@ -43,11 +43,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors
 			}
 		}
 
-		public void ExecuteAction(TDevice device, StepPlatform platform, ActionDescriptor actionDesciptor, ElementIndex elementIndex, Guid elementId)
+		public void ExecuteAction(TDevice device, StepPlatform platform, ActionDescriptor actionDescriptor, ElementIndex elementIndex, Guid elementId)
 		{	
 			// Handlers are tried in reflection order, so two handlers accepting the same action
 			// and platform make the winner depend on type order.
-			ActionHandler<TDevice> handler = this._actionHandlers.FirstOrDefault(hndl => hndl.CanHandleAction(actionDesciptor.Action) && hndl.CanHandlePlatform(platform));
+			ActionHandler<TDevice> handler = this._actionHandlers.FirstOrDefault(actionHandler => actionHandler.CanHandleAction(actionDescriptor.Action) && actionHandler.CanHandlePlatform(platform));
 			if (handler == null)
 			{
 				throw new Exception("Unknown action descriptor");
@@ -57,7 +57,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors
 			// element.
 			Element element = elementId != Guid.Empty ? elementIndex.ById[elementId] : null;
 
-			handler.HandleAction(device, actionDesciptor, element);
+			handler.HandleAction(device, actionDescriptor, element);
 		}
 	}	
 }

@@ -17,7 +17,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors
 
         public abstract bool CanHandlePlatform(StepPlatform platform);
 
-        public abstract void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element);
+        public abstract void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element);
 
         protected ActionHandler()
         {

@@ -10,6 +10,6 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors
     /// </summary>
     internal interface IActionExecutor<TDevice> where TDevice : Device
     {
-        void ExecuteAction(TDevice device, StepPlatform platform, ActionDescriptor actionDesciptor, ElementIndex elementIndex, Guid elementId);
+        void ExecuteAction(TDevice device, StepPlatform platform, ActionDescriptor actionDescriptor, ElementIndex elementIndex, Guid elementId);
     }
 }

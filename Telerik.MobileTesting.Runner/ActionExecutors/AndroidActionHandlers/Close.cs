@@ -18,7 +18,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
 			return platform == Data.StepPlatform.Android;
 		}
 
-		public override void HandleAction(AndroidDevice device, Data.ObjectModel.ActionDescriptor actionDesciptor, Data.ObjectModel.Element element)
+		public override void HandleAction(AndroidDevice device, Data.ObjectModel.ActionDescriptor actionDescriptor, Data.ObjectModel.Element element)
 		{
 			device.Android.Close();
 		}

@@ -18,15 +18,15 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Missing or non-integer coordinates throw from int.Parse; a null element throws
             // before anything reaches the device.
             device.Android.DragToPoint(
                 this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
-                new TapPoint(int.Parse(actionDesciptor["startX"]), int.Parse(actionDesciptor["startY"])),
-                new TapPoint(int.Parse(actionDesciptor["endX"]), int.Parse(actionDesciptor["endY"])),        
-                int.Parse(actionDesciptor["steps"])
+                new TapPoint(int.Parse(actionDescriptor["startX"]), int.Parse(actionDescriptor["startY"])),
+                new TapPoint(int.Parse(actionDescriptor["endX"]), int.Parse(actionDescriptor["endY"])),        
+                int.Parse(actionDescriptor["steps"])
             );
         }
     }

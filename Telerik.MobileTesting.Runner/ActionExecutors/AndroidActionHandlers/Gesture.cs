@@ -18,10 +18,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             AndroidQuery[] query = this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses);
-            var touches = actionDesciptor["touches"];
+            var touches = actionDescriptor["touches"];
             // The touches string is passed on without checking and is sent to the agent through
             // the extension in AndroidApiExtensions.
             device.Android.Gesture(query, touches);            

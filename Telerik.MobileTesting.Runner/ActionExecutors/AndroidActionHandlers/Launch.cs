@@ -18,9 +18,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
 			return platform == Data.StepPlatform.Android;
 		}
 
-		public override void HandleAction(AndroidDevice device, Data.ObjectModel.ActionDescriptor actionDesciptor, Element element)
+		public override void HandleAction(AndroidDevice device, Data.ObjectModel.ActionDescriptor actionDescriptor, Element element)
 		{
-			device.Android.Launch(actionDesciptor["package"]);
+			device.Android.Launch(actionDescriptor["package"]);
 		}
 	}
 }

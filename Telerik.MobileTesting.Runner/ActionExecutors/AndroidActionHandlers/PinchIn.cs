@@ -19,14 +19,14 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // All four values are required integers; int.Parse throws on anything else.
             device.Android.PinchIn(
                 this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
-                new TapPoint(int.Parse(actionDesciptor["X"]), int.Parse(actionDesciptor["Y"])),
-                int.Parse(actionDesciptor["distance"]),
-                int.Parse(actionDesciptor["steps"])
+                new TapPoint(int.Parse(actionDescriptor["X"]), int.Parse(actionDescriptor["Y"])),
+                int.Parse(actionDescriptor["distance"]),
+                int.Parse(actionDescriptor["steps"])
             );
         }
     }

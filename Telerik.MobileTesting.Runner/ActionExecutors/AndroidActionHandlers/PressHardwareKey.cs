@@ -18,9 +18,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            var keyCode = ParseEnumSafe<AndroidKeyCode>(actionDesciptor["keyCode"]);
+            var keyCode = ParseEnumSafe<AndroidKeyCode>(actionDescriptor["keyCode"]);
             device.Android.PressHardwareKey(keyCode);
         }
     }

@@ -19,13 +19,13 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // The angle must be an integer; fractional angles fail in int.Parse.
             device.Android.TwoFingerRotate(
                 this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
-                new TapPoint(int.Parse(actionDesciptor["X"]), int.Parse(actionDesciptor["Y"])),
-                int.Parse(actionDesciptor["angle"])
+                new TapPoint(int.Parse(actionDescriptor["X"]), int.Parse(actionDescriptor["Y"])),
+                int.Parse(actionDescriptor["angle"])
             );
         }
     }

@@ -21,11 +21,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             RunContext context = RunContext.Current;
             byte[] bytes = device.Android.Screenshot();
-            string fileName = actionDesciptor["fileName"];
+            string fileName = actionDescriptor["fileName"];
             // Screenshots go into a folder named after the output file without its extension, so
             // "run.xml" in "out" uses "out\run".
             string dir = Path.Combine(context.OutputDir, Path.GetFileNameWithoutExtension(context.OutputFile));

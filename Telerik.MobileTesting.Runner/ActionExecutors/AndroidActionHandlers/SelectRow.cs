@@ -18,12 +18,12 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             AndroidQuery[] query = this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses);
             // The row index is required and must be an integer.
-            var row = int.Parse(actionDesciptor["row"]);
-            var group = actionDesciptor["group"];
+            var row = int.Parse(actionDescriptor["row"]);
+            var group = actionDescriptor["group"];
             int? groupIndex = null;
             // A blank or whitespace group means no group; otherwise it must parse as an integer.
             if (!string.IsNullOrWhiteSpace(group))

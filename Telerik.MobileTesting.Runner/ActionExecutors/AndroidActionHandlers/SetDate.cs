@@ -19,12 +19,12 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             AndroidQuery[] query = this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses);
             // DateTime.Parse uses the runner's current culture, so the same recorded text can read
             // differently on other machines.
-            DateTime date = DateTime.Parse(actionDesciptor["date"]);
+            DateTime date = DateTime.Parse(actionDescriptor["date"]);
             device.Android.SetDate(query, date);
         }
     }

@@ -18,12 +18,12 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             AndroidQuery[] query = this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses);
             // double.Parse uses the current culture, so "1.5" can fail or read differently where
             // comma is the decimal separator.
-            double value = double.Parse(actionDesciptor["value"]);
+            double value = double.Parse(actionDescriptor["value"]);
             device.Android.SetValue(query, value);
         }
     }

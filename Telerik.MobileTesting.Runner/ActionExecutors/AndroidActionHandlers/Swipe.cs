@@ -18,13 +18,13 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // The direction text goes through ParseEnumSafe, so how bad values are treated is up
             // to that helper rather than this handler.
             device.Android.Swipe(
                 this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
-                ParseEnumSafe<SwipeDirection>(actionDesciptor["direction"]));
+                ParseEnumSafe<SwipeDirection>(actionDescriptor["direction"]));
         }
     }
 }

@@ -20,22 +20,22 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             AndroidQuery[] query = this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses);
 
             TapType tapType = TapType.TapCenter;
             // An unknown or missing tapType leaves TapCenter because of the default set above.
-            Enum.TryParse(actionDesciptor["tapType"], out tapType);
+            Enum.TryParse(actionDescriptor["tapType"], out tapType);
 
             //parsing some parameters, will be used only for some of the actions
             int x = 0;
             // Coordinates that fail to parse stay 0; they are used only for TapAtLocation.
-            int.TryParse(actionDesciptor["X"], out x);
+            int.TryParse(actionDescriptor["X"], out x);
             int y = 0;
-            int.TryParse(actionDesciptor["Y"], out y);
+            int.TryParse(actionDescriptor["Y"], out y);
             int tapCount = 0;
-            bool tapCountPresent = int.TryParse(actionDesciptor["tapCount"], out tapCount);
+            bool tapCountPresent = int.TryParse(actionDescriptor["tapCount"], out tapCount);
             // A missing or non-numeric tapCount means a single tap, while an explicit "0" stays 0.
             if (!tapCountPresent)
             {

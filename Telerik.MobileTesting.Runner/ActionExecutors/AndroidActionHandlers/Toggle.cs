@@ -19,10 +19,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             device.Android.Toggle(this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
-                bool.Parse(actionDesciptor["toggleValue"]));
+                bool.Parse(actionDescriptor["toggleValue"]));
         }
     }
 }

@@ -19,9 +19,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            int waitTime = Convert.ToInt32(actionDesciptor["waitTime"]);
+            int waitTime = Convert.ToInt32(actionDescriptor["waitTime"]);
             device.Android.Wait(waitTime);
         }
     }

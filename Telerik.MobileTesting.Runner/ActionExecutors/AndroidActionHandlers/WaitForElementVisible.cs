@@ -20,14 +20,14 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Missing flag, interval or timeout values become false or 0 through Convert rather
             // than throwing.
             device.Android.WaitForElementVisible(this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
-                                                    Convert.ToBoolean(actionDesciptor["isVisible"]),
-                                                    Convert.ToInt32(actionDesciptor["interval"]),
-                                                    Convert.ToInt32(actionDesciptor["timeout"]));
+                                                    Convert.ToBoolean(actionDescriptor["isVisible"]),
+                                                    Convert.ToInt32(actionDescriptor["interval"]),
+                                                    Convert.ToInt32(actionDescriptor["timeout"]));
         }
     }
 }

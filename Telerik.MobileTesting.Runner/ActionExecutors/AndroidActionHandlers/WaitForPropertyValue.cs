@@ -65,12 +65,12 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             }
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             var query = this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses);
-            var propertyName = actionDesciptor["property"];
-            var expectedValue = actionDesciptor["value"];
-            CompareTypes compare = ParseEnumSafe<CompareTypes>(actionDesciptor["compareType"]);
+            var propertyName = actionDescriptor["property"];
+            var expectedValue = actionDescriptor["value"];
+            CompareTypes compare = ParseEnumSafe<CompareTypes>(actionDescriptor["compareType"]);
 
             // A failed comparison throws instead of returning false, apparently so the wait
             // records the last seen value in its message.
@@ -90,7 +90,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
 
             // Interval and timeout are converted with Convert.ToInt32, which makes a missing value
             // 0 instead of throwing.
-            device.Android.WaitFor(comparePropertyValue, Convert.ToInt32(actionDesciptor["interval"]), Convert.ToInt32(actionDesciptor["timeout"]));
+            device.Android.WaitFor(comparePropertyValue, Convert.ToInt32(actionDescriptor["interval"]), Convert.ToInt32(actionDescriptor["timeout"]));
         }
     }
 }

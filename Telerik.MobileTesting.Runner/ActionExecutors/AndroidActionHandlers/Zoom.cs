@@ -18,10 +18,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             device.Android.Zoom(this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
-                ParseEnumSafe<AndroidZoom>(actionDesciptor["zoomType"]));
+                ParseEnumSafe<AndroidZoom>(actionDescriptor["zoomType"]));
         }
     }
 }

@@ -18,10 +18,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.CommonHandlers
             return action == "Code";
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // The recorded step stores the test method to run under "qualifiedName".
-            CodeHandler.Instance.InvokeTestMethod(actionDesciptor["qualifiedName"]);
+            CodeHandler.Instance.InvokeTestMethod(actionDescriptor["qualifiedName"]);
         }
     }
 }

@@ -24,10 +24,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return platform == StepPlatform.Hybrid;
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Runs the test method named by the step's "qualifiedName" value.
-            CodeHandler.Instance.InvokeTestMethod(actionDesciptor["qualifiedName"]);
+            CodeHandler.Instance.InvokeTestMethod(actionDescriptor["qualifiedName"]);
         }
     }
 }

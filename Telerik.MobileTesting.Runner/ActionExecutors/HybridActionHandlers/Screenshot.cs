@@ -28,11 +28,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return action == "ScreenShot";
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             RunContext runContext = RunContext.Current;
             byte[] image = GetImage(device);
-            string fileName = actionDesciptor["fileName"];
+            string fileName = actionDescriptor["fileName"];
             // For OutputDir "out" and OutputFile "run1.xml" the folder is "out\run1".
             string screenshotPath = Path.Combine(runContext.OutputDir, Path.GetFileNameWithoutExtension(runContext.OutputFile));
             if (!Directory.Exists(screenshotPath))

@@ -26,7 +26,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return platform == StepPlatform.Hybrid;
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             TQuery[] nativeQuery;
             WebQuery[] webQuery;

@@ -26,14 +26,14 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return platform == StepPlatform.Hybrid;
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             TQuery[] nativeQuery;
             WebQuery[] webQuery;
             GetQueries(element, out nativeQuery, out webQuery);
             // Convert.ToBoolean accepts only "True" or "False", ignoring case; other text throws
             // FormatException and null gives false.
-            bool isChecked = Convert.ToBoolean(actionDesciptor["value"]);
+            bool isChecked = Convert.ToBoolean(actionDescriptor["value"]);
             HybridWebApi<TQuery> webApi = GetWebApi(device);
             webApi.SetChecked(nativeQuery, webQuery, isChecked);
         }

@@ -25,11 +25,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return platform == StepPlatform.Hybrid;
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // "a,b" becomes ["a","b"]; the parts are not trimmed, so "a, b" keeps the space, and
             // an option holding a comma cannot be named.
-            string[] value = actionDesciptor["value"].Split(',');
+            string[] value = actionDescriptor["value"].Split(',');
             TQuery[] nativeQuery;
             WebQuery[] webQuery;
             GetQueries(element, out nativeQuery, out webQuery);

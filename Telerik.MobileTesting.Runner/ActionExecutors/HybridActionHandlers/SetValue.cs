@@ -25,13 +25,13 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return platform == StepPlatform.Hybrid;
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             TQuery[] nativeQuery;
             WebQuery[] webQuery;
             GetQueries(element, out nativeQuery, out webQuery);
             // Passed as recorded, with no parsing or trimming.
-            string value = actionDesciptor["value"];
+            string value = actionDescriptor["value"];
             HybridWebApi<TQuery> webApi = GetWebApi(device);
             webApi.SetValue(nativeQuery, webQuery, value);
         }

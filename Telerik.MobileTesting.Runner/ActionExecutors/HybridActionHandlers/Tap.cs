@@ -27,16 +27,16 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return platform == StepPlatform.Hybrid;
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             int x = 0;
             // A missing or bad X or Y leaves the coordinate at zero.
-            Int32.TryParse(actionDesciptor["X"], out x);
+            Int32.TryParse(actionDescriptor["X"], out x);
             int y = 0;
-            Int32.TryParse(actionDesciptor["Y"], out y);
+            Int32.TryParse(actionDescriptor["Y"], out y);
             int tapCount = 0;
             // Only tapCount keeps a fallback of one, since zero taps would do nothing.
-            bool result = Int32.TryParse(actionDesciptor["tapCount"], out tapCount);
+            bool result = Int32.TryParse(actionDescriptor["tapCount"], out tapCount);
             if (!result)
             {
                 tapCount = 1;
@@ -46,7 +46,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             WebQuery[] webQuery;
             GetQueries(element, out nativeQuery, out webQuery);
             // An unparseable tapType becomes the enum's default value.
-            TapType tapType = ParseEnumSafe<TapType>(actionDesciptor["tapType"]);
+            TapType tapType = ParseEnumSafe<TapType>(actionDescriptor["tapType"]);
             HybridWebApi<TQuery> webApi = GetWebApi(device);
             // A type with no case below runs no tap and raises no error.
             switch (tapType)

@@ -28,7 +28,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return platform == StepPlatform.Hybrid;
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             TQuery[] nativeQuery;
             WebQuery[] webQuery;
@@ -36,7 +36,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             HybridWebApi<TQuery> webApi = GetWebApi(device);
             bool isChecked = webApi.GetChecked(nativeQuery, webQuery);
             // The expected state is read from "isChecked", not "value" as in the set step.
-            bool expectedChecked = Convert.ToBoolean(actionDesciptor["isChecked"]);
+            bool expectedChecked = Convert.ToBoolean(actionDescriptor["isChecked"]);
             // Both sides become "True" or "False" strings, so an exact equal compare is enough.
             ValueComparer.Compare(isChecked.ToString(), expectedChecked.ToString(), CompareTypes.Equal);
         }

@@ -25,10 +25,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return action == "Wait";
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // A missing waitTime converts to zero; non-numeric text throws FormatException.
-            int time = System.Convert.ToInt32(actionDesciptor["waitTime"]);
+            int time = System.Convert.ToInt32(actionDescriptor["waitTime"]);
             HybridWebApi<TQuery> webApi = GetWebApi(device);
             webApi.Wait(time);
         }

@@ -24,7 +24,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Close";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             device.IOS.Close();
         }

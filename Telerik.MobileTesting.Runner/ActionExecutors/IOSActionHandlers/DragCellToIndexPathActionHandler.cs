@@ -25,16 +25,16 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Drag cell to index path";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // int.Parse throws on a missing or non-numeric value, so each of the four index keys
             // must be present in the step.
             device.IOS.DragCellToIndexPath(
                 this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), 
-                int.Parse(actionDesciptor["fromRow"]), 
-                int.Parse(actionDesciptor["fromSection"]), 
-                int.Parse(actionDesciptor["toRow"]), 
-                int.Parse(actionDesciptor["toSection"]));
+                int.Parse(actionDescriptor["fromRow"]), 
+                int.Parse(actionDescriptor["fromSection"]), 
+                int.Parse(actionDescriptor["toRow"]), 
+                int.Parse(actionDescriptor["toSection"]));
         }
     }
 }

@@ -25,15 +25,15 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "DragToDisplacement";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            var startPoint = new TapPoint(int.Parse(actionDesciptor["startX"]), int.Parse(actionDesciptor["startY"]));
+            var startPoint = new TapPoint(int.Parse(actionDescriptor["startX"]), int.Parse(actionDescriptor["startY"]));
             // The displacement reuses TapPoint as a relative offset, for example start (100, 200)
             // with displacement (0, -50) ends at (100, 150).
             var displacement = new TapPoint(
-                int.Parse(actionDesciptor["displacementX"]), int.Parse(actionDesciptor["displacementY"]));
+                int.Parse(actionDescriptor["displacementX"]), int.Parse(actionDescriptor["displacementY"]));
             // All five values use int.Parse, so each key must hold a whole number.
-            var steps = int.Parse(actionDesciptor["steps"]);
+            var steps = int.Parse(actionDescriptor["steps"]);
             device.IOS.DragToDisplacement(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), startPoint, displacement, steps);
         }
     }

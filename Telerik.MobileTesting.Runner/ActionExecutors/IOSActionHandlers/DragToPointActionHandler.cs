@@ -25,13 +25,13 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "DragToPoint";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // int.Parse throws on missing or fractional coordinates, so recorded points must be
             // whole numbers.
-            var startPoint = new TapPoint(int.Parse(actionDesciptor["startX"]), int.Parse(actionDesciptor["startY"]));
-            var endPoint = new TapPoint(int.Parse(actionDesciptor["endX"]), int.Parse(actionDesciptor["endY"]));
-            var steps = int.Parse(actionDesciptor["steps"]);
+            var startPoint = new TapPoint(int.Parse(actionDescriptor["startX"]), int.Parse(actionDescriptor["startY"]));
+            var endPoint = new TapPoint(int.Parse(actionDescriptor["endX"]), int.Parse(actionDescriptor["endY"]));
+            var steps = int.Parse(actionDescriptor["steps"]);
             device.IOS.DragToPoint(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), startPoint, endPoint, steps);
         }
     }

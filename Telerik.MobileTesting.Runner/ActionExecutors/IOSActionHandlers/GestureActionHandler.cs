@@ -25,9 +25,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Gesture";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            device.IOS.Gesture(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), actionDesciptor["touches"]);
+            device.IOS.Gesture(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), actionDescriptor["touches"]);
         }
     }
 }

@@ -24,9 +24,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Launch";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            device.IOS.Launch(actionDesciptor["appId"]);
+            device.IOS.Launch(actionDescriptor["appId"]);
         }
     }
 }

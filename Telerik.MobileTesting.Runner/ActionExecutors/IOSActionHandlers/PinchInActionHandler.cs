@@ -25,15 +25,15 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "PinchIn";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // int.Parse throws if any of the centre, distance or steps keys is missing or
             // non-numeric.
             device.IOS.PinchIn(
                 this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), 
-                new TapPoint(int.Parse(actionDesciptor["X"]), int.Parse(actionDesciptor["Y"])), 
-                int.Parse(actionDesciptor["distance"]), 
-                int.Parse(actionDesciptor["steps"]));
+                new TapPoint(int.Parse(actionDescriptor["X"]), int.Parse(actionDescriptor["Y"])), 
+                int.Parse(actionDescriptor["distance"]), 
+                int.Parse(actionDescriptor["steps"]));
         }
     }
 }

@@ -24,9 +24,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Press key";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            device.IOS.PressKey(this.ParseEnumSafe<IOSKeyType>(actionDesciptor["keyType"]));
+            device.IOS.PressKey(this.ParseEnumSafe<IOSKeyType>(actionDescriptor["keyType"]));
         }
     }
 }

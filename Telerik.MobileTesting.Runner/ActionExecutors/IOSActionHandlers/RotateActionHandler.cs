@@ -24,14 +24,14 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "TwoFingerRotate";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // The angle goes through int.Parse, so a fractional angle in the step fails instead of
             // being rounded.
             device.IOS.TwoFingerRotate(
                 this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), 
-                new TapPoint(int.Parse(actionDesciptor["X"]), int.Parse(actionDesciptor["Y"])), 
-                int.Parse(actionDesciptor["angle"]));
+                new TapPoint(int.Parse(actionDescriptor["X"]), int.Parse(actionDescriptor["Y"])), 
+                int.Parse(actionDescriptor["angle"]));
         }
     }
 }

@@ -27,11 +27,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "ScreenShot";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             RunContext context = RunContext.Current;
             var stream = device.IOS.Screenshot();
-            string fileName = actionDesciptor["fileName"];
+            string fileName = actionDescriptor["fileName"];
             // For example, output file "run1.xml" in OutputDir gives the folder OutputDir\run1.
             var screenshotDir = Path.Combine(context.OutputDir, Path.GetFileNameWithoutExtension(context.OutputFile));
 

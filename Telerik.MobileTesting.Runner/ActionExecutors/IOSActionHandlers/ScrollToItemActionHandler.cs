@@ -25,15 +25,15 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Scroll to item";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Item and section use int.Parse and throw on bad input, while the position goes
             // through ParseEnumSafe.
             device.IOS.ScrollToItem(
                 this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), 
-                int.Parse(actionDesciptor["item"]), 
-                int.Parse(actionDesciptor["section"]), 
-                this.ParseEnumSafe<IOSCollectionViewScrollPosition>(actionDesciptor["position"]));
+                int.Parse(actionDescriptor["item"]), 
+                int.Parse(actionDescriptor["section"]), 
+                this.ParseEnumSafe<IOSCollectionViewScrollPosition>(actionDescriptor["position"]));
         }
     }
 }

@@ -25,15 +25,15 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Scroll to row";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Row and section use int.Parse and throw on bad input, while the position goes
             // through ParseEnumSafe.
             device.IOS.ScrollToRow(
                 this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), 
-                int.Parse(actionDesciptor["row"]), 
-                int.Parse(actionDesciptor["section"]), 
-                this.ParseEnumSafe<IOSTableViewScrollPosition>(actionDesciptor["position"]));
+                int.Parse(actionDescriptor["row"]), 
+                int.Parse(actionDescriptor["section"]), 
+                this.ParseEnumSafe<IOSTableViewScrollPosition>(actionDescriptor["position"]));
         }
     }
 }

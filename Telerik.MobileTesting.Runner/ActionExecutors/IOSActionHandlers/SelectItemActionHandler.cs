@@ -24,10 +24,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Select item";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Both item and section must parse as whole numbers, otherwise int.Parse throws.
-            device.IOS.SelectItem(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), int.Parse(actionDesciptor["item"]), int.Parse(actionDesciptor["section"]));
+            device.IOS.SelectItem(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), int.Parse(actionDescriptor["item"]), int.Parse(actionDescriptor["section"]));
         }
     }
 }

@@ -24,10 +24,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Select row";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Both row and section must parse as whole numbers, otherwise int.Parse throws.
-            device.IOS.SelectRow(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), int.Parse(actionDesciptor["row"]), int.Parse(actionDesciptor["section"]));
+            device.IOS.SelectRow(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), int.Parse(actionDescriptor["row"]), int.Parse(actionDescriptor["section"]));
         }
     }
 }

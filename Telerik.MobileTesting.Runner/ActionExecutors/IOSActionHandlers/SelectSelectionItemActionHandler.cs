@@ -24,11 +24,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Select selection item";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // The index must parse as a whole number, otherwise int.Parse throws before the device
             // is touched.
-            device.IOS.TapSubviewAtIndex(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), int.Parse(actionDesciptor["index"]));
+            device.IOS.TapSubviewAtIndex(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), int.Parse(actionDescriptor["index"]));
         }
     }
 }

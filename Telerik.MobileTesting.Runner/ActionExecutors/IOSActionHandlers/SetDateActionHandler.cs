@@ -27,10 +27,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Set date";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // DateTime.Parse follows the current culture, so the stored date text must match it.
-            device.IOS.SetDate(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), DateTime.Parse(actionDesciptor["date"]));
+            device.IOS.SetDate(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), DateTime.Parse(actionDescriptor["date"]));
         }
     }
 }

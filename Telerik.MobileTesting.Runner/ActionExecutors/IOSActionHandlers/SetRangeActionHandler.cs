@@ -24,11 +24,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Set Range Value";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // double.Parse uses the current culture, so the decimal separator in the step must
             // match it.
-            device.IOS.SetValue(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), double.Parse(actionDesciptor["value"]));
+            device.IOS.SetValue(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), double.Parse(actionDescriptor["value"]));
         }
     }
 }

@@ -25,9 +25,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Set text";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            device.IOS.SetText(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), actionDesciptor["text"]);
+            device.IOS.SetText(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), actionDescriptor["text"]);
         }
     }
 }

@@ -24,9 +24,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Swipe";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            device.IOS.Swipe(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), this.ParseEnumSafe<SwipeDirection>(actionDesciptor["direction"]));
+            device.IOS.Swipe(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), this.ParseEnumSafe<SwipeDirection>(actionDescriptor["direction"]));
         }
     }
 }

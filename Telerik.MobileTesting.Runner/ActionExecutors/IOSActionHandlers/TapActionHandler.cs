@@ -26,16 +26,16 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Tap";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            var xx = 0;
+            var x = 0;
             // TryParse leaves 0 when X or Y is missing or invalid, so such coordinates act as the
             // origin.
-            int.TryParse(actionDesciptor["X"], out xx);
-            var yy = 0;
-            int.TryParse(actionDesciptor["Y"], out yy);
+            int.TryParse(actionDescriptor["X"], out x);
+            var y = 0;
+            int.TryParse(actionDescriptor["Y"], out y);
             var count = 0;
-            var countSuccess = int.TryParse(actionDesciptor["tapCount"], out count);
+            var countSuccess = int.TryParse(actionDescriptor["tapCount"], out count);
             // A missing or invalid tap count becomes 1, so an unspecified count means a single
             // tap.
             if (!countSuccess)
@@ -44,7 +44,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             }
 
             var query = this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses);
-            switch (this.ParseEnumSafe<TapType>(actionDesciptor["tapType"]))
+            switch (this.ParseEnumSafe<TapType>(actionDescriptor["tapType"]))
             {
                 case TapType.Calculated:
                     // A calculated tap passes fixed values of 10 and 10 rather than the step's X
@@ -53,7 +53,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
                     break;
                 case TapType.AtLocation:
                     // Only the location tap uses the parsed X and Y.
-                    device.IOS.TapAtLocation(query, xx, yy, count);
+                    device.IOS.TapAtLocation(query, x, y, count);
                     break;
                 case TapType.CenterLeft:
                     // Edge taps and tap and hold ignore the count and coordinates.

@@ -24,11 +24,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Toggle Switch";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // bool.Parse accepts only "true" or "false" in any case and throws on anything else,
             // including null.
-            device.IOS.Toggle(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), bool.Parse(actionDesciptor["toggle"]));
+            device.IOS.Toggle(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), bool.Parse(actionDescriptor["toggle"]));
         }
     }
 }

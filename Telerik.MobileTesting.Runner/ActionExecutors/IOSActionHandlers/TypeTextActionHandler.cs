@@ -24,10 +24,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Type text";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // The delay must parse as a whole number, otherwise int.Parse throws.
-            device.IOS.TypeText(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), actionDesciptor["value"], int.Parse(actionDesciptor["delay"]));
+            device.IOS.TypeText(this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), actionDescriptor["value"], int.Parse(actionDescriptor["delay"]));
         }
     }
 }

@@ -25,10 +25,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Wait";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // A missing "waitTime" converts to 0.
-            var time = Convert.ToInt32(actionDesciptor["waitTime"]);
+            var time = Convert.ToInt32(actionDescriptor["waitTime"]);
             device.IOS.Wait(time);
         }
     }

@@ -27,15 +27,15 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Wait for element exists";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Convert.ToBoolean and Convert.ToInt32 return false and 0 for a null value, so a
             // missing key passes through instead of failing here.
             device.IOS.WaitForElementExists(
                 this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses), 
-                Convert.ToBoolean(actionDesciptor["exists"]), 
-                Convert.ToInt32(actionDesciptor["interval"]), 
-                Convert.ToInt32(actionDesciptor["timeout"]));
+                Convert.ToBoolean(actionDescriptor["exists"]), 
+                Convert.ToInt32(actionDescriptor["interval"]), 
+                Convert.ToInt32(actionDescriptor["timeout"]));
         }
     }
 }

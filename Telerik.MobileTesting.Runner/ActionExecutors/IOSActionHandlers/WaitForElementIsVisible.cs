@@ -23,13 +23,13 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Wait for element is visible";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             device.IOS.WaitForElementVisible(
                 GenerateQuery<IOSQuery>(element.FindExpression.FindClauses),
-                System.Convert.ToBoolean(actionDesciptor["isVisible"]),
-                System.Convert.ToInt32(actionDesciptor["interval"]),
-                System.Convert.ToInt32(actionDesciptor["timeout"]));
+                System.Convert.ToBoolean(actionDescriptor["isVisible"]),
+                System.Convert.ToInt32(actionDescriptor["interval"]),
+                System.Convert.ToInt32(actionDescriptor["timeout"]));
         }
     }
 }

@@ -58,13 +58,13 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return false;
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // The element's own clauses serve, with no parent lookup as in hybrid steps.
             IOSQuery[] nativeQuery = GenerateQuery<IOSQuery>(element.FindExpression.FindClauses);
-            string propertyName = actionDesciptor["property"];
-            string expectedValue = actionDesciptor["value"];
-            CompareTypes compare = ParseEnumSafe<CompareTypes>(actionDesciptor["compareType"]);
+            string propertyName = actionDescriptor["property"];
+            string expectedValue = actionDescriptor["value"];
+            CompareTypes compare = ParseEnumSafe<CompareTypes>(actionDescriptor["compareType"]);
 
             device.IOS.WaitFor(() =>
             {
@@ -79,7 +79,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
                 // Throwing instead of returning false carries the last seen value into the timeout
                 // failure.
                 throw new IOSApiException(message);
-            }, System.Convert.ToInt32(actionDesciptor["interval"]), System.Convert.ToInt32(actionDesciptor["timeout"]));
+            }, System.Convert.ToInt32(actionDescriptor["interval"]), System.Convert.ToInt32(actionDescriptor["timeout"]));
         }
     }
 }

@@ -23,20 +23,20 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return platform == StepPlatform.Web;
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
 
             // The key check comes before the indexer so a step without "replace with Tap" falls
             // back to a click.
-            if (device.SupportsGestures && actionDesciptor.Keys.Contains("replace with Tap") && Convert.ToBoolean(actionDesciptor["replace with Tap"]))
+            if (device.SupportsGestures && actionDescriptor.Keys.Contains("replace with Tap") && Convert.ToBoolean(actionDescriptor["replace with Tap"]))
             {
                 // One tap at 50, 50, the same arguments Tap uses for its Center case.
-                device.Web.Tap(wQ, 1, 50, 50);
+                device.Web.Tap(webQuery, 1, 50, 50);
             }
             else
             {                
-                device.Web.Click(wQ);
+                device.Web.Click(webQuery);
             }
         }
     }

@@ -22,9 +22,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return platform == StepPlatform.Web;
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {      
-            device.Web.NavigateToUrl(actionDesciptor["uri"]);
+            device.Web.NavigateToUrl(actionDescriptor["uri"]);
         }
     }
 }

@@ -22,13 +22,13 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return platform == StepPlatform.Web;
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {
                        
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
 
             
-            device.Web.ScrollToElement(wQ);
+            device.Web.ScrollToElement(webQuery);
            
 
         }

@@ -22,13 +22,13 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return platform == StepPlatform.Web;
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {                       
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
             // Only "true"/"false", in any case, are accepted. Other text throws FormatException.
-            var value = Convert.ToBoolean(actionDesciptor["value"]);
+            var value = Convert.ToBoolean(actionDescriptor["value"]);
 
-            device.Web.SetChecked(wQ, value);
+            device.Web.SetChecked(webQuery, value);
         }
     }
 }

@@ -22,14 +22,14 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return platform == StepPlatform.Web;
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {                       
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
             // No trimming is done, so "a, b" yields "a" and " b". An option whose text has a comma
             // cannot be selected.
-            var values = actionDesciptor["value"].Split(',');
+            var values = actionDescriptor["value"].Split(',');
 
-            device.Web.SetSelectedValue(wQ, values);
+            device.Web.SetSelectedValue(webQuery, values);
         }
     }
 }

@@ -21,12 +21,12 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return platform == StepPlatform.Web;
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {                       
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
-            var value = actionDesciptor["value"];
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+            var value = actionDescriptor["value"];
 
-            device.Web.SetValue(wQ, value);
+            device.Web.SetValue(webQuery, value);
         }
     }
 }

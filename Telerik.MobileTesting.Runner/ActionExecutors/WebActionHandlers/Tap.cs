@@ -21,44 +21,44 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return platform == StepPlatform.Web;
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            int X = 0;
+            int x = 0;
             // X and Y left blank or non-numeric become 0, since TryParse sets its out value to 0
             // on failure.
-            int.TryParse(actionDesciptor["X"], out X);
-            int Y = 0;
-            int.TryParse(actionDesciptor["Y"], out Y);
+            int.TryParse(actionDescriptor["X"], out x);
+            int y = 0;
+            int.TryParse(actionDescriptor["Y"], out y);
             int tapCount = 0;
             // tapCount defaults to 1 when missing or not a number. An explicit 0 or a negative
             // value is still passed on.
-            var success = int.TryParse(actionDesciptor["tapCount"], out tapCount);
+            var success = int.TryParse(actionDescriptor["tapCount"], out tapCount);
             if (!success)
             {
                 tapCount = 1;
             }
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
-            var tapType = ParseEnumSafe<TapType>(actionDesciptor["tapType"]);
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+            var tapType = ParseEnumSafe<TapType>(actionDescriptor["tapType"]);
 
             switch (tapType)
             {
                 case TapType.Center:
                     // Center taps at 50, 50, the same call Click uses. X and Y are ignored here.
-                    device.Web.Tap(wQ, tapCount, 50, 50);
+                    device.Web.Tap(webQuery, tapCount, 50, 50);
                     break;
                 case TapType.AtPorint:
                     // Only AtPorint uses X and Y. Note this call takes tapCount last, unlike Tap.
-                    device.Web.TapAtLocation(wQ, X, Y, tapCount);
+                    device.Web.TapAtLocation(webQuery, x, y, tapCount);
                     break;
                 case TapType.LeftCenter:
                     // LeftCenter, RightCenter and Hold ignore tapCount and coordinates.
-                    device.Web.TapCenterLeft(wQ);
+                    device.Web.TapCenterLeft(webQuery);
                     break;
                 case TapType.RightCenter:
-                    device.Web.TapCenterRight(wQ);
+                    device.Web.TapCenterRight(webQuery);
                     break;
                 case TapType.Hold:
-                    device.Web.TapAndHold(wQ);
+                    device.Web.TapAndHold(webQuery);
                     break;
                 // An unparsed or unknown tapType does nothing, so the step passes without a tap.
                 default:

@@ -22,14 +22,14 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return platform == StepPlatform.Web;
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
 
-            var isChecked = device.Web.GetChecked(wQ);
+            var isChecked = device.Web.GetChecked(webQuery);
             // Convert.ToBoolean accepts only "True"/"False" in any case. Any other text throws
             // FormatException, and null gives false.
-            var expectedIsChecked = Convert.ToBoolean(actionDesciptor["isChecked"]);
+            var expectedIsChecked = Convert.ToBoolean(actionDescriptor["isChecked"]);
 
             // Both sides go through bool.ToString, so the Equal comparison is "True" or "False"
             // against the same form.

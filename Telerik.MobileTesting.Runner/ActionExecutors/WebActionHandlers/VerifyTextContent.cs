@@ -24,8 +24,8 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
 
         public override void HandleAction(WebDevice device, ActionDescriptor desc, Element element)
         {
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
-            var value = device.Web.GetTextContent(wQ);
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+            var value = device.Web.GetTextContent(webQuery);
 
             // A compareType that does not parse leaves a value the comparer may ignore, making the
             // step pass.

@@ -21,11 +21,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return action == "Wait";
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Null gives 0. Non-numeric text throws FormatException, and values outside int range
             // throw OverflowException.
-            var waitTime = Convert.ToInt32(actionDesciptor["waitTime"]);
+            var waitTime = Convert.ToInt32(actionDescriptor["waitTime"]);
 
             device.Web.Wait(waitTime);                               
         }

@@ -9,10 +9,9 @@ using WebQuery = Telerik.MobileTesting.Framework.WebQuery;
 namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
 {
     /// <summary>
-    /// Reads the attribute named in the step's "Attribute" field and compares it with the expected
-    /// value.
+    /// Checks the element's value against the expected value with the chosen compare type.
     /// </summary>
-    class VerfiyAttributeActionHandler : ActionHandler<WebDevice>
+    class VerifyValueActionHandler : ActionHandler<WebDevice>
     {
         public override bool CanHandlePlatform(StepPlatform platform)
         {
@@ -21,26 +20,27 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
 
         public override bool CanHandleAction(string action)
         {
-            return action == "Verify Attribute";
+            return action == "Verify Value";
         }
 
         public override void HandleAction(WebDevice device, ActionDescriptor desc, Element element)
         {
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
-           
-            var value = device.Web.GetAttribute(wQ, desc["Attribute"]);
-            // Null means the attribute is missing. It fails with the attribute's name, not a null
-            // error inside the comparer.
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+
+            var value = device.Web.GetValue(webQuery);
+            // Null means the element has no value at all. It fails here with a clear message and
+            // is not passed on to the comparer, where Contains-style checks would throw on null.
             if (value == null)
             {
-                throw new ArgumentException($"Element doesn't have attribute '{desc["Attribute"]}'!");
+                throw new ArgumentException("Element doesn't have 'Value' property!");
             }
+
             var compare = ParseEnumSafe<CompareTypes>(desc["compareType"]);
-            
+
             var expectedValue = desc["value"];
 
-            // Failures are labelled "Attribute".
-            ValueComparer.Compare("Attribute", value, expectedValue, compare);
-        }       
+            // Uses the two-argument overload, so failures are labelled "Property".
+            ValueComparer.Compare(value, expectedValue, compare);
+        }
     }
 }

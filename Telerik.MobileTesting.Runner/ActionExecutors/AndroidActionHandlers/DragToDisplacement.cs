@@ -7,7 +7,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
     /// Drags from a start point by a relative offset, so displacementX 50 with displacementY 0
     /// moves 50 right of the start.
     /// </summary>
-    internal class DragDragToDisplacement : ActionHandler<AndroidDevice>
+    internal class DragToDisplacement : ActionHandler<AndroidDevice>
     {
         public override bool CanHandleAction(string action)
         {
@@ -19,15 +19,15 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDesciptor, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             // Every value is parsed with int.Parse, so a missing or non-integer field throws
             // before any drag is sent.
             device.Android.DragToDisplacement(
                 this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses),
-                new TapPoint(int.Parse(actionDesciptor["startX"]), int.Parse(actionDesciptor["startY"])),
-                new TapPoint(int.Parse(actionDesciptor["displacementX"]), int.Parse(actionDesciptor["displacementY"])),
-                int.Parse(actionDesciptor["steps"])
+                new TapPoint(int.Parse(actionDescriptor["startX"]), int.Parse(actionDescriptor["startY"])),
+                new TapPoint(int.Parse(actionDescriptor["displacementX"]), int.Parse(actionDescriptor["displacementY"])),
+                int.Parse(actionDescriptor["steps"])
             );
         }
     }

@@ -9,9 +9,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
     /// <summary>
     /// Compares an element property with the expected value using the step's comparison type.
     /// </summary>
-    internal class VerfiyPropertyActionHandler : ActionHandler<IOSDevice>
+    internal class VerifyPropertyActionHandler : ActionHandler<IOSDevice>
     {
-        public VerfiyPropertyActionHandler()
+        public VerifyPropertyActionHandler()
         {
         }
 

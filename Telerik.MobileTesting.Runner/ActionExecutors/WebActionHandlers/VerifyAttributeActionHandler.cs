@@ -9,9 +9,10 @@ using WebQuery = Telerik.MobileTesting.Framework.WebQuery;
 namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
 {
     /// <summary>
-    /// Checks the element's value against the expected value with the chosen compare type.
+    /// Reads the attribute named in the step's "Attribute" field and compares it with the expected
+    /// value.
     /// </summary>
-    class VerfiyValueActionHandler : ActionHandler<WebDevice>
+    class VerifyAttributeActionHandler : ActionHandler<WebDevice>
     {
         public override bool CanHandlePlatform(StepPlatform platform)
         {
@@ -20,27 +21,26 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
 
         public override bool CanHandleAction(string action)
         {
-            return action == "Verify Value";
+            return action == "Verify Attribute";
         }
 
         public override void HandleAction(WebDevice device, ActionDescriptor desc, Element element)
         {
-            var wQ = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
-
-            var value = device.Web.GetValue(wQ);
-            // Null means the element has no value at all. It fails here with a clear message and
-            // is not passed on to the comparer, where Contains-style checks would throw on null.
+            var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
+           
+            var value = device.Web.GetAttribute(webQuery, desc["Attribute"]);
+            // Null means the attribute is missing. It fails with the attribute's name, not a null
+            // error inside the comparer.
             if (value == null)
             {
-                throw new ArgumentException("Element doesn't have 'Value' property!");
+                throw new ArgumentException($"Element doesn't have attribute '{desc["Attribute"]}'!");
             }
-
             var compare = ParseEnumSafe<CompareTypes>(desc["compareType"]);
-
+            
             var expectedValue = desc["value"];
 
-            // Uses the two-argument overload, so failures are labelled "Property".
-            ValueComparer.Compare(value, expectedValue, compare);
-        }
+            // Failures are labelled "Attribute".
+            ValueComparer.Compare("Attribute", value, expectedValue, compare);
+        }       
     }
 }
