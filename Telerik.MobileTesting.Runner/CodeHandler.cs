@@ -68,7 +68,7 @@ namespace Telerik.MobileTesting.Runner
 
             // The generated elements class is compiled with the project so test code can refer to
             // it.
-            var elementsClassCode = ElementsCodeGenerator.Instance.GenertateFile(project);
+            var elementsClassCode = ElementsCodeGenerator.Instance.GenerateFile(project);
             compileOptions.AddSources(new string[] { elementsClassCode });
 
             return CompileService.Instance.Compile(compileOptions);

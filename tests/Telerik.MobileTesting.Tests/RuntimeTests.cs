@@ -28,7 +28,7 @@ namespace Telerik.MobileTesting.Tests
             await manager.CreateTestAsync("Other", project, TestType.Web);
 
             var options = new CompileOptions(CompilerType.CSharp) { ProjectPath = root, OutputPath = Path.Combine(root, "bin", "Elements.dll") };
-            options.AddSources(ElementsCodeGenerator.Instance.GenertateFile(project));
+            options.AddSources(ElementsCodeGenerator.Instance.GenerateFile(project));
             try
             {
                 Assert.True(CompileService.Instance.Compile(options), string.Join("\n", CompileService.Instance.CompileErrors));

@@ -34,7 +34,7 @@ namespace Telerik.MobileTesting.Runtime.Elements
             }
         }
 
-        public string GenertateFile(Project project)
+        public string GenerateFile(Project project)
         {
             var code = new StringBuilder();
             code.AppendLine("namespace " + string.Join(".", project.Name.Split('.').Select(this.SafeName)) + ".Elements");

@@ -31,9 +31,9 @@ namespace Telerik.MobileTesting.Runtime
             test = typeof(Device);
         }
 
-        public static async Task<IEnumerable<Assembly>> LoadRunTimeReferences()
+        public static async Task<IEnumerable<Assembly>> LoadRuntimeReferences()
         {
-            var retList = new List<Assembly>();
+            var assemblies = new List<Assembly>();
             // The list is filled on a worker thread, and it is read only after the await
             // completes.
             await Task.Run(() =>
@@ -49,14 +49,14 @@ namespace Telerik.MobileTesting.Runtime
 
                     // Loading an assembly twice under the same name adds it twice.
                     if (RuntimeAssemblies.Contains(name.Name))
-                        retList.Add(assembly);
+                        assemblies.Add(assembly);
                 }
             });
 
-            return retList;
+            return assemblies;
         }
 
-        public static IEnumerable<string> GetRunTimeReferencePaths()
+        public static IEnumerable<string> GetRuntimeReferencePaths()
         {
             List<string> paths = new List<string>();
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
@@ -78,17 +78,17 @@ namespace Telerik.MobileTesting.Runtime
         public static CompileOptions GetCompileOptions(Project project)
         {
             // Any language other than CSharp compiles as VisualBasic.
-            var compileLanguage = project.Settings.CodeLanguage == ProjectCodeLanguage.CSharp ? CompilerType.CSharp : CompilerType.VB;
+            var compilerType = project.Settings.CodeLanguage == ProjectCodeLanguage.CSharp ? CompilerType.CSharp : CompilerType.VB;
             // For example, project "Demo" at C:\p with BinFolder "bin" gives C:\p\bin\Demo.dll.
             string binPath = Path.Combine(project.Path, project.Settings.BinFolder, project.Name + ".dll");
 
-            CompileOptions options = new CompileOptions(compileLanguage);
+            CompileOptions options = new CompileOptions(compilerType);
             options.ProjectPath = project.Path;
             options.OutputPath = binPath;
             options.AddReferences(project.Settings.References.ToArray());
             // Runtime assemblies are referenced from their loaded locations, so compiled tests
             // bind to the same copies this process uses.
-            options.AddReferences(GetRunTimeReferencePaths().ToArray());
+            options.AddReferences(GetRuntimeReferencePaths().ToArray());
             options.AddSourceFiles(project.CodeItems.Select(ci => ci.Path).ToArray());
             return options;
         }
