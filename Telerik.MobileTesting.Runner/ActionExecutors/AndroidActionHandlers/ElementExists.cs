@@ -20,11 +20,11 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             AndroidQuery[] query = this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses);
             // Convert.ToBoolean treats a null value as false, so a missing flag asserts absence.
-            bool exists = Convert.ToBoolean(desc["exists"]);
+            bool exists = Convert.ToBoolean(actionDescriptor["exists"]);
 
             if (exists && !device.Android.ElementExists(query))
             {

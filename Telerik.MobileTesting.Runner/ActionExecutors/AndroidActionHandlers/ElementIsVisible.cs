@@ -20,12 +20,12 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             AndroidQuery[] query = this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses);
             // Convert.ToBoolean accepts "True" or "False" in any case and treats a null value as
             // false.
-            bool isVisible = Convert.ToBoolean(desc["isVisible"]);
+            bool isVisible = Convert.ToBoolean(actionDescriptor["isVisible"]);
 
             if (isVisible && !device.Android.ElementVisible(query))
             {

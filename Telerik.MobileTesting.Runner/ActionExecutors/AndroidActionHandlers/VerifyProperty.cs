@@ -21,14 +21,14 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.AndroidActionHandlers
             return platform == Data.StepPlatform.Android;
         }
 
-        public override void HandleAction(AndroidDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(AndroidDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             AndroidQuery[] query = this.GenerateQuery<AndroidQuery>(element.FindExpression.FindClauses);
             // A null property value is compared as an empty string, so an "Equal" check against an
             // empty expected value passes.
-            string value = device.Android.GetPropertyValue(query, desc["property"]) ?? string.Empty;
-            var compare = ParseEnumSafe<ActionDescriptors.CompareTypes>(desc["compareType"]);
-            string expectedValue = desc["value"];
+            string value = device.Android.GetPropertyValue(query, actionDescriptor["property"]) ?? string.Empty;
+            var compare = ParseEnumSafe<ActionDescriptors.CompareTypes>(actionDescriptor["compareType"]);
+            string expectedValue = actionDescriptor["value"];
             // The comparer decides pass or fail, so a mismatch surfaces from there rather than
             // here.
             Helpers.ValueComparer.Compare(value, expectedValue, compare);

@@ -30,23 +30,23 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return action == "Verify Attribute";
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             TQuery[] nativeQuery;
             WebQuery[] webQuery;
             GetQueries(element, out nativeQuery, out webQuery);
 
             HybridWebApi<TQuery> webApi = GetWebApi(device);
-            string attribute = webApi.GetAttribute(nativeQuery, webQuery, desc["Attribute"]);
+            string attribute = webApi.GetAttribute(nativeQuery, webQuery, actionDescriptor["Attribute"]);
             // Null means the attribute is absent; it is reported apart from a mismatch, so an
             // empty value still gets compared.
             if (attribute == null)
             {
-                throw new ArgumentException(string.Format("Element doesn't have attribute '{0}'!", desc["Attribute"]));
+                throw new ArgumentException(string.Format("Element doesn't have attribute '{0}'!", actionDescriptor["Attribute"]));
             }
             // Missing or unknown compareType falls back to the enum's default.
-            CompareTypes compareType = ParseEnumSafe<CompareTypes>(desc["compareType"]);
-            string value = desc["value"];
+            CompareTypes compareType = ParseEnumSafe<CompareTypes>(actionDescriptor["compareType"]);
+            string value = actionDescriptor["value"];
             // The "Attribute" label names the compared item in the failure report.
             ValueComparer.Compare("Attribute", attribute, value, compareType);
         }

@@ -29,7 +29,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return action == "Verify Text Content";
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             TQuery[] nativeQuery;
             WebQuery[] webQuery;
@@ -38,8 +38,8 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             HybridWebApi<TQuery> webApi = GetWebApi(device);
             string textContent = webApi.GetTextContent(nativeQuery, webQuery);
             // Missing or unknown compareType falls back to the enum's default.
-            CompareTypes compareType = ParseEnumSafe<CompareTypes>(desc["compareType"]);
-            string value = desc["value"];
+            CompareTypes compareType = ParseEnumSafe<CompareTypes>(actionDescriptor["compareType"]);
+            string value = actionDescriptor["value"];
             // The "TextContent" label names the compared item; unlike the attribute check, a null
             // text is passed on to the comparer.
             ValueComparer.Compare("TextContent", textContent, value, compareType);

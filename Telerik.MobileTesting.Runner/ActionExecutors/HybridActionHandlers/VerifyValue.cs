@@ -28,7 +28,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             return action == "Verify Value";
         }
 
-        public override void HandleAction(TDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(TDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             TQuery[] nativeQuery;
             WebQuery[] webQuery;
@@ -41,10 +41,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.HybridActionHandlers
             {
                 throw new ArgumentException("Element doesn't have 'Value' property!");
             }
-            CompareTypes compareType = ParseEnumSafe<CompareTypes>(desc["compareType"]);
-            string actionDescValue = desc["value"];
+            CompareTypes compareType = ParseEnumSafe<CompareTypes>(actionDescriptor["compareType"]);
+            string expectedValue = actionDescriptor["value"];
             // No label is passed, unlike the attribute and text checks.
-            ValueComparer.Compare(value, actionDescValue, compareType);
+            ValueComparer.Compare(value, expectedValue, compareType);
         }
     }
 }

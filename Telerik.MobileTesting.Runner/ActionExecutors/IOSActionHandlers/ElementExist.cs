@@ -27,12 +27,12 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Verify element exists";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             var query = this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses);
             // A missing "exists" key converts to false, so the step then asserts that the element
             // is absent.
-            var shouldExist = Convert.ToBoolean(desc["exists"]);
+            var shouldExist = Convert.ToBoolean(actionDescriptor["exists"]);
 
             if (shouldExist && !device.IOS.ElementExists(query))
             {

@@ -27,12 +27,12 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Verify element is visible";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             var query = this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses);
             // A missing "isVisible" key converts to false, so the step then expects the element to
             // be hidden.
-            var shouldBeVisible = Convert.ToBoolean(desc["isVisible"]);
+            var shouldBeVisible = Convert.ToBoolean(actionDescriptor["isVisible"]);
 
             if (shouldBeVisible && !device.IOS.ElementVisible(query))
             {

@@ -30,7 +30,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
         public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             RunContext context = RunContext.Current;
-            var stream = device.IOS.Screenshot();
+            var image = device.IOS.Screenshot();
             string fileName = actionDescriptor["fileName"];
             // For example, output file "run1.xml" in OutputDir gives the folder OutputDir\run1.
             var screenshotDir = Path.Combine(context.OutputDir, Path.GetFileNameWithoutExtension(context.OutputFile));
@@ -42,7 +42,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
 
             // WriteAllBytes overwrites a file of the same name, so repeated names keep only the
             // last image.
-            File.WriteAllBytes(Path.Combine(screenshotDir, fileName), stream);
+            File.WriteAllBytes(Path.Combine(screenshotDir, fileName), image);
             context.CurrentOperationResult.Screenshot = fileName;
         }
     }

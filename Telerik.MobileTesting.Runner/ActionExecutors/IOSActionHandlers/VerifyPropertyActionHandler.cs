@@ -25,10 +25,10 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
             return action == "Verify property value";
         }
 
-        public override void HandleAction(IOSDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(IOSDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             var query = this.GenerateQuery<IOSQuery>(element.FindExpression.FindClauses);
-            var actual = device.IOS.GetPropertyValue(query, desc["property"]);
+            var actual = device.IOS.GetPropertyValue(query, actionDescriptor["property"]);
             // A null property is compared as an empty string, so an absent value matches an empty
             // expectation instead of failing on null.
             if (actual == null)
@@ -36,8 +36,8 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.IOSActionHandlers
                 actual = string.Empty;
             }
 
-            var compare = this.ParseEnumSafe<CompareTypes>(desc["compareType"]);
-            var expected = desc["value"];
+            var compare = this.ParseEnumSafe<CompareTypes>(actionDescriptor["compareType"]);
+            var expected = actionDescriptor["value"];
             ValueComparer.Compare(actual, expected, compare);
         }
     }

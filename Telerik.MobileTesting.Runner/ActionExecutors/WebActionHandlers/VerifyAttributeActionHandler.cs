@@ -24,20 +24,20 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return action == "Verify Attribute";
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
            
-            var value = device.Web.GetAttribute(webQuery, desc["Attribute"]);
+            var value = device.Web.GetAttribute(webQuery, actionDescriptor["Attribute"]);
             // Null means the attribute is missing. It fails with the attribute's name, not a null
             // error inside the comparer.
             if (value == null)
             {
-                throw new ArgumentException($"Element doesn't have attribute '{desc["Attribute"]}'!");
+                throw new ArgumentException($"Element doesn't have attribute '{actionDescriptor["Attribute"]}'!");
             }
-            var compare = ParseEnumSafe<CompareTypes>(desc["compareType"]);
+            var compare = ParseEnumSafe<CompareTypes>(actionDescriptor["compareType"]);
             
-            var expectedValue = desc["value"];
+            var expectedValue = actionDescriptor["value"];
 
             // Failures are labelled "Attribute".
             ValueComparer.Compare("Attribute", value, expectedValue, compare);

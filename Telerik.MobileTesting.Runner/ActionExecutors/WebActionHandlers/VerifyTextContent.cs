@@ -22,15 +22,15 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return action == "Verify Text Content";
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
             var value = device.Web.GetTextContent(webQuery);
 
             // A compareType that does not parse leaves a value the comparer may ignore, making the
             // step pass.
-            var compare = ParseEnumSafe<CompareTypes>(desc["compareType"]);
-            var expectedValue = desc["value"];
+            var compare = ParseEnumSafe<CompareTypes>(actionDescriptor["compareType"]);
+            var expectedValue = actionDescriptor["value"];
             ValueComparer.Compare("TextContent", value, expectedValue, compare);
         }        
     }

@@ -23,7 +23,7 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
             return action == "Verify Value";
         }
 
-        public override void HandleAction(WebDevice device, ActionDescriptor desc, Element element)
+        public override void HandleAction(WebDevice device, ActionDescriptor actionDescriptor, Element element)
         {
             var webQuery = GenerateQuery<WebQuery>(element.FindExpression.FindClauses);
 
@@ -35,9 +35,9 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors.WebActionHandlers
                 throw new ArgumentException("Element doesn't have 'Value' property!");
             }
 
-            var compare = ParseEnumSafe<CompareTypes>(desc["compareType"]);
+            var compare = ParseEnumSafe<CompareTypes>(actionDescriptor["compareType"]);
 
-            var expectedValue = desc["value"];
+            var expectedValue = actionDescriptor["value"];
 
             // Uses the two-argument overload, so failures are labelled "Property".
             ValueComparer.Compare(value, expectedValue, compare);
