@@ -20,6 +20,9 @@ namespace Telerik.MobileTesting.Tests
             var manager = new Manager(Provider.FileSystem);
             var project = await manager.CreateProjectAsync(root);
             var test = await manager.CreateTestAsync("1 Login", project, TestType.Android);
+            // The manager merges a new test's elements in the background; waiting for it keeps
+            // the screen names below from depending on when that merge runs.
+            await manager.MergeElements(test);
             var first = DataTests.NewElement("ok button", "1 Login", "{\"id\":\"a\"}", DataTests.NewElement("ok button", "x", "{\"text\":\"say \\\"hi\\\"\"}"));
             var second = DataTests.NewElement("ok button", "1 Login", "{\"id\":\"b\"}");
             second.ScreenId = first.ScreenId;
