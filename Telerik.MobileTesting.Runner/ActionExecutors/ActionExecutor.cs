@@ -31,8 +31,8 @@ namespace Telerik.MobileTesting.Runner.ActionExecutors
 					return false;
 				}))
 			{
-				// Types that cannot be constructed, such as abstract ones or ones without a parameterless constructor,
-				// are silently left out of the handler list.
+				// Types that cannot be constructed, such as abstract ones or ones without a
+				// parameterless constructor, are silently left out of the handler list.
 				try
 				{
 					this._actionHandlers.Add(Activator.CreateInstance(type) as ActionHandler<TDevice>);
